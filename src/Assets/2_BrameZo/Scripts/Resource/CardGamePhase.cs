@@ -1,0 +1,4 @@
+public enum CardGamePhase
+{
+    set, change, init, selectSkill, selectTarget, order, interact, win, lose
+}

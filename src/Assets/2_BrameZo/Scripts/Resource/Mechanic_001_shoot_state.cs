@@ -1,0 +1,4 @@
+public enum Mechanic_001_shoot_state
+{
+    wait, aim, shoot
+}

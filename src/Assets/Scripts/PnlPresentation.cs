@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PnlPresentation : MonoBehaviour {
+    public GameObject pnlPresentation;
+    
+   public  void exitPresentation () {
+
+        pnlPresentation.SetActive(false);
+	}
+
+}
