@@ -27,13 +27,13 @@ public partial class CardGame : MonoBehaviour
         var itemType = "";
         switch (item.type)
         {
-            case ItemType.Consumable:
+            case ItemType.CONSUMABLE:
                 itemType = "Consumable";
                 break;
-            case ItemType.Important:
+            case ItemType.IMPORTANT:
                 itemType = "Important";
                 break;
-            case ItemType.Mission:
+            case ItemType.MISSION:
                 itemType = "Mission";
                 break;
         }

@@ -1,4 +1,3 @@
-using telecard_data;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

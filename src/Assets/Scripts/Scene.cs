@@ -22,14 +22,14 @@ public    List<Dialog> dialogs;
 
 
 
-    public Scene(string title, string code, string description, Location location, string codeCharacter1, string codeCharacter2, string codeCharacter3,string codeChapter)
+    public Scene(string title, string code, string description, Location location, string nextSceneCode, string nextChapterCode, string codeCharacter3,string codeChapter)
     {
         this.title = title;
         this.code = code;
         this.description = description;
         this.location = location;
-        this.codeCharacter1 = codeCharacter1;
-        this.codeCharacter2 = codeCharacter2;
+        this.codeCharacter1 = nextSceneCode;
+        this.codeCharacter2 = nextChapterCode;
         this.codeCharacter3 = codeCharacter3;
         this.codeChapter = codeChapter;
   

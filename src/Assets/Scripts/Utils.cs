@@ -323,10 +323,10 @@ public static class Utils
                 chapter = new Chapter_0000Data();
                 break;
             case "chapter_0001Data":
-                chapter = new Chapter_0001Data();
+                chapter = new Chapter_001Data();
                 break;
             case "chapter_0002Data":
-                chapter = new Chapter_0002Data();
+                chapter = new Chapter_002Data();
                 break;
             case "chapter_0003Data":
                 chapter = new Chapter_0003Data();
@@ -368,7 +368,7 @@ public static class Utils
     public static List<SaveGameEntity.ChapterData> SAVE_GAME_5_COMPLETION = new List<SaveGameEntity.ChapterData>();
     public static int SAVE_GAME_6_CURRENT_CHAPTER = 0;
 
-    public static void saveDataFile(SaveGameConstants code, string value, object serialized = null, int quantity = 0)
+    public static void saveDataFile(global::SaveGameConstants code, string value, object serialized = null, int quantity = 0)
     {
         string directorySaveData = "saveData";
         Debug.Log("Code " + code);
@@ -402,7 +402,7 @@ public static class Utils
             Directory.CreateDirectory(Application.persistentDataPath + "\\" + directorySaveData);
         }
 
-        switch (code)
+        switch ((SaveGameConstants)code)
         {
             case SaveGameConstants.SAVE_GAME_0_NAME:
                 SAVE_GAME_0_NAME = value != null ? value : ""; break;
@@ -991,6 +991,13 @@ public static class Utils
         {
             File.Delete(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
         }
+        SAVE_GAME_0_NAME = "";
+        SAVE_GAME_1_MONEY = "0";
+        SAVE_GAME_2_CARDS = new List<string>();
+        SAVE_GAME_3_ITEMS = new List<SaveGameEntity.ItemData>();
+        SAVE_GAME_4_RECORD = new List<SaveGameEntity.CharacterData>();
+        SAVE_GAME_5_COMPLETION = new List<SaveGameEntity.ChapterData>();
+        SAVE_GAME_6_CURRENT_CHAPTER = 0;
 
         return value;
     }
@@ -1094,7 +1101,7 @@ public static class Utils
 
                 Debug.Log("jsono " + JsonUtility.ToJson(chapterDataTemp));
 
-                saveDataFile(Utils.SaveGameConstants.SAVE_GAME_5_COMPLETION, chapterDataTemp.code, chapterDataTemp);
+                saveDataFile(global::SaveGameConstants.SAVE_GAME_5_COMPLETION, chapterDataTemp.code, chapterDataTemp);
             }
         }
     }

@@ -118,13 +118,13 @@ public partial class CardGame : MonoBehaviour
                     string textType = "";
                     switch (itemInventory.type)
                     {
-                        case InventoryItemType.Consumable:
+                        case ItemType.CONSUMABLE:
                             textType = "Consumable";
                             break;
-                        case InventoryItemType.Important:
+                        case ItemType.IMPORTANT:
                             textType = "Important";
                             break;
-                        case InventoryItemType.Mission:
+                        case ItemType.MISSION:
                             textType = "Mission";
                             break;
                     }

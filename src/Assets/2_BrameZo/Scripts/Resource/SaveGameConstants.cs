@@ -25,5 +25,5 @@ public enum card_attributes
 /// </summary>
 public enum mechanic_types
 {
-    mechanic_fire_bs, mechanic_fire_sk, mechanic_fire_as, mechanic_fire_in, mechanic_fire_ss, mechanic_fire_ms
+    mechanic_fire_bs, mechanic_fire_sk, mechanic_fire_as, mechanic_fire_in, mechanic_fire_ss, mechanic_fire_ms, mechanic_001
 }

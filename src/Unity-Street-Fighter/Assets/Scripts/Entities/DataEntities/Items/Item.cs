@@ -42,3 +42,13 @@ public class Item : ScriptableObject
         this.sprite = sprite;
     }
 }
+
+/**
+ * Codigos de Item.type
+ */
+public static class ItemType
+{
+    public const int CONSUMABLE = 0;
+    public const int IMPORTANT = 1;
+    public const int MISSION = 2;
+}

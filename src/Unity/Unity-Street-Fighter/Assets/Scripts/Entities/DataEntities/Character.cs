@@ -21,7 +21,7 @@ public class Character
     public bool newCharacter;
     public List<Reward> listRewards;
 
-    public Character(string name,string code,int level,Sprite spriteBase,int rarity,Sprite spriteFaceNormal)
+    public Character(string name,string code,int level,Sprite spriteBase,int rarity,Sprite spriteFaceNormal = null)
     {
         this.listFaces = new Dictionary<string, Sprite>();
         this.name = name;

@@ -14,6 +14,30 @@ public class Dialog
     public DialogHandler dialogAction;
     
 
+    public Dialog(string text,string codeCharacter = null,string codeFace = null,int dialogType = 0,DialogHandler dialogActionAlt = null)
+    {
+        this.text = text;
+        this.codeCharacter = codeCharacter;
+        this.codeFace = codeFace;
+        this.dialogType = dialogType;
+        this.dialogAction = dialogActionAlt;
+    }
+    public Dialog(string text,string codeCharacter,int dialogType)
+    {
+        this.text = text;
+        this.codeCharacter = codeCharacter;
+        this.dialogType = dialogType;
+    }
+    //Pregunta: alternativas, sus respuestas y sus acciones
+    public Dialog(string text,string codeCharacter,List<string> options,int optionsAmount,List<string> optionsDescription,List<DialogAltHandler> dialogActionAltAll)
+    {
+        this.text = text;
+        this.codeCharacter = codeCharacter;
+        this.dialogType = 1;
+        this.alternatives = options;
+        this.answers = optionsDescription;
+        this.listAlternativesActions = dialogActionAltAll;
+    }
     public Dialog(string text,string codeCharacter,int dialogType,List<string> alternatives,List<string> answers)
     {
         this.text = text;
