@@ -16,5 +16,20 @@ public abstract class GameTest
         Host.errors.Clear();
         Host.quit = false;
         Host.keys.Clear();
+        Scenes.Register();
+    }
+
+    // The host started at a scene, as `dotnet run --project host SCENE` does.
+    protected static void Start(string scene)
+    {
+        Host.LoadScene(scene);
+        Host.Frame();
+    }
+
+    // The player's commands, one a line, as the host reads them; then the screen.
+    protected static string Play(params string[] commands)
+    {
+        foreach (string command in commands) Assert.Equal("", Program.Act(command));
+        return Program.Screen();
     }
 }

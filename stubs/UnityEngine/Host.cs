@@ -66,13 +66,18 @@ namespace UnityEngine
             finally { makingAsset = false; }
         }
 
+        // An object by its path from the scene root; "name#2" is the second of the siblings of that name.
         public static GameObject Find(string path)
         {
-            string[] parts = path.Split('/');
-            GameObject at = Roots.FirstOrDefault(r => r.name == parts[0]);
-            for (int i = 1; i < parts.Length && at != null; i++)
+            IEnumerable<GameObject> level = Roots;
+            GameObject at = null;
+            foreach (string part in path.Split('/'))
             {
-                at = at.transform.children.Select(c => c.gameObject).FirstOrDefault(c => !c.destroyed && c.name == parts[i]);
+                string[] numbered = part.Split('#');
+                int n = numbered.Length > 1 ? int.Parse(numbered[1]) : 1;
+                at = level.Where(c => !c.destroyed && c.name == numbered[0]).Skip(n - 1).FirstOrDefault();
+                if (at == null) return null;
+                level = at.transform.children.Select(c => c.gameObject);
             }
             return at;
         }

@@ -126,6 +126,13 @@ namespace UnityEngine
 
         internal bool Has<T>() { return components.Any(c => c is T); }
 
+        // For the host: the component, without adding one.
+        public bool TryGetComponent<T>(out T component)
+        {
+            component = components.OfType<T>().FirstOrDefault();
+            return component != null;
+        }
+
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         Component AddComponent(Type type)
