@@ -75,6 +75,7 @@ public class GameManager : MonoBehaviour
         else if(newGameState == GameState.exit)
         {
             Debug.Log("EXIT");
+            Application.Quit();
         } else if (newGameState == GameState.inShop)
         {
             Debug.Log("SHOP");
