@@ -272,6 +272,7 @@ public class Map : MonoBehaviour
         scbMusic.onValueChanged.AddListener(delegate (float value) //If scrollbar change
         {
             int percentageValue = Mathf.RoundToInt(value * 100); //Round scrollbar value to percentage (this value is between 0 and 100)
+            pnlSettings.GetComponent<Transform>().Find("lblMusicValue").GetComponent<Text>().text = percentageValue.ToString(); //Round scrollbar value to percentage (this value is between 0 and 100) and set to text label
 
             Utils.saveDataCode("config_music_volume", percentageValue.ToString()); //Save percentage value
         });
