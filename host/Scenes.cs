@@ -26,6 +26,7 @@ public static class Scenes
             Wire(vn.cnvVn, "btnMap", vn.showMap);
             PnlPresentation presentation = vn.pnlPresentation.AddComponent<PnlPresentation>();
             presentation.pnlPresentation = vn.pnlPresentation;
+            vn.pnlPresentation.SetActive(false);
             Wire(vn.pnlPresentation, "btnExitPresentation", presentation.exitPresentation);
         });
         Host.Register("CardGame", () =>

@@ -192,7 +192,9 @@ namespace UnityEngine
                 else o.destroyed = true;
             }
             pendingDestroy.Clear();
-            if (pendingScene != null) LoadScene(pendingScene);
+            if (pendingScene == null) return;
+            LoadScene(pendingScene);
+            Frame(); // the new scene's first frame, before the player can act on it
         }
 
         static void DestroyTree(GameObject go)

@@ -71,6 +71,7 @@ public class Chapter_0004Data : ChapterData
         listCharacters.Add(character2);
         listCharacters.Add(character3);
         listCharacters.Add(character4);
+        listCharacters.Add(character5);
 
         listScenes = new List<Scene>();
         Location location1 = new Location("c3l001", "E", spriteBg);

@@ -235,6 +235,7 @@ public static class Utils
     //INVENTORY/////////////////////////////////////////////////////////////////
     public static void addCardInventory(Card newCard)
     {
+        saveDataFile(global::SaveGameConstants.SAVE_GAME_2_CARDS, newCard.code);
         if (PlayerPrefs.HasKey("player_cards"))
         {
             List<string> cardsCodelist = JsonUtility.FromJson<List<string>>(PlayerPrefs.GetString("player_cards"));
@@ -266,6 +267,7 @@ public static class Utils
 
     public static void addItemInventory(Item newItem)
     {
+        saveDataFile(global::SaveGameConstants.SAVE_GAME_3_ITEMS, newItem.code, null, 1);
         if (PlayerPrefs.HasKey("player_inventory"))
         {
             List<string> itemsCodelist = JsonUtility.FromJson<List<string>>(PlayerPrefs.GetString("player_inventory"));

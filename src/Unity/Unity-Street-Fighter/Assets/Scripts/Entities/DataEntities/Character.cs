@@ -61,6 +61,8 @@ public class Character
     public void loadCharacterData()
     {
         SaveGameEntity.CharacterData characterData = Utils.loadDataFile_4_record(code);
+        if (characterData.code == null)
+            return;
         this.level = characterData.level;
         this.freeDuel = characterData.freeDuel;
         this.win = characterData.win;
