@@ -26,6 +26,12 @@ public abstract class GameTest
         Host.Frame();
     }
 
+    // The text an object shows.
+    protected static string Shown(string path)
+    {
+        return Host.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+    }
+
     // The player's commands, one a line, as the host reads them; then the screen.
     protected static string Play(params string[] commands)
     {
