@@ -96,13 +96,22 @@ public static class Scenes
         return Resources.Load<CardAttribute>("ScriptableObject/CardAttribute/" + name);
     }
 
-    // Every unassigned object field gets a blank object named after the field.
+    // The data assets that the scenes assign to their fields.
+    static readonly Dictionary<System.Type, string> assets = new Dictionary<System.Type, string>
+    {
+        { typeof(ListCards), "ScriptableObject/Card/lc_listGameCards" },
+        { typeof(ListChapters), "ScriptableObject/Chapter/Lc_list_chapters" },
+        { typeof(ListItems), "ScriptableObject/Item/Lc_list_items" },
+    };
+
+    // Every unassigned object field gets its data asset, or a blank object named after the field.
     static void Blank(Component component)
     {
         foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
         {
             if (field.GetValue(component) is Object assigned && assigned != null) continue;
-            if (field.FieldType == typeof(GameObject)) field.SetValue(component, new GameObject(field.Name));
+            if (assets.TryGetValue(field.FieldType, out string path)) field.SetValue(component, Resources.Load(path));
+            else if (field.FieldType == typeof(GameObject)) field.SetValue(component, new GameObject(field.Name));
             else if (typeof(Component).IsAssignableFrom(field.FieldType))
             {
                 MethodInfo add = typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(field.FieldType);

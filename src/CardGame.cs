@@ -296,9 +296,9 @@ public partial class CardGame : MonoBehaviour
             usedCardSkillE3 = null;
         }
         StartCoroutine(showInitMessage());
-        showAllyStatus(cardEntityE1, cubeCardPlayer1, 1);
-        showAllyStatus(cardEntityE2, cubeCardPlayer2, 2);
-        showAllyStatus(cardEntityE3, cubeCardPlayer3, 3);
+        showAllyStatus(cardEntityP1, cubeCardPlayer1, 1);
+        showAllyStatus(cardEntityP2, cubeCardPlayer2, 2);
+        showAllyStatus(cardEntityP3, cubeCardPlayer3, 3);
         selectSkillEnemys();
         if (rounds > 1)
         {

@@ -229,12 +229,14 @@ namespace UnityEngine
         }
 
         // The unwritten scene or prefab would have held the child: a blank one of that name is made when it is missing.
+        // A clone is never part of a scene or prefab: one that is missing is not found.
         public Transform Find(string n)
         {
             Transform at = this;
             foreach (string part in n.Split('/'))
             {
                 Transform next = at.children.FirstOrDefault(c => !c.gameObject.destroyed && c.gameObject.name == part);
+                if (next is null && part.EndsWith("(Clone)")) return null;
                 if (next is null)
                 {
                     bool asset = Host.makingAsset;
