@@ -515,19 +515,19 @@ public partial class CardGame : MonoBehaviour
                 {
                     if (targets.Count >= 2)
                     {
-                        if (targets[1] != null && targets[j].getPriority() > targets[1].getPriority())
+                        if (targets[0] != null && targets[j].getPriority() > targets[0].getPriority())
                         {
-                            auxCardEntity = targets[1];
-                            targets[1] = targets[j];
+                            auxCardEntity = targets[0];
+                            targets[0] = targets[j];
                             targets[j] = auxCardEntity;
                         }
                     }
                     if (targets.Count >= 3)
                     {
-                        if (targets[1] != null && targets[2] != null && targets[j].getPriority() > targets[2].getPriority())
+                        if (targets[0] != null && targets[1] != null && targets[j].getPriority() > targets[1].getPriority())
                         {
-                            auxCardEntity = targets[2];
-                            targets[2] = targets[j];
+                            auxCardEntity = targets[1];
+                            targets[1] = targets[j];
                             targets[j] = auxCardEntity;
                         }
                     }
@@ -607,19 +607,19 @@ public partial class CardGame : MonoBehaviour
                 {
                     if (targets.Count >= 2)
                     {
-                        if (targets[1] != null && targets[j].getPriority() > targets[1].getPriority())
+                        if (targets[0] != null && targets[j].getPriority() > targets[0].getPriority())
                         {
-                            auxCardEntity = targets[1];
-                            targets[1] = targets[j];
+                            auxCardEntity = targets[0];
+                            targets[0] = targets[j];
                             targets[j] = auxCardEntity;
                         }
                     }
                     if (targets.Count >= 3)
                     {
-                        if (targets[1] != null && targets[2] != null && targets[j].getPriority() > targets[2].getPriority())
+                        if (targets[0] != null && targets[1] != null && targets[j].getPriority() > targets[1].getPriority())
                         {
-                            auxCardEntity = targets[2];
-                            targets[2] = targets[j];
+                            auxCardEntity = targets[1];
+                            targets[1] = targets[j];
                             targets[j] = auxCardEntity;
                         }
                     }
@@ -697,19 +697,19 @@ public partial class CardGame : MonoBehaviour
                 {
                     if (targets.Count >= 2)
                     {
-                        if (targets[1] != null && targets[j].getPriority() > targets[1].getPriority())
+                        if (targets[0] != null && targets[j].getPriority() > targets[0].getPriority())
                         {
-                            auxCardEntity = targets[1];
-                            targets[1] = targets[j];
+                            auxCardEntity = targets[0];
+                            targets[0] = targets[j];
                             targets[j] = auxCardEntity;
                         }
                     }
                     if (targets.Count >= 3)
                     {
-                        if (targets[1] != null && targets[2] != null && targets[j].getPriority() > targets[2].getPriority())
+                        if (targets[0] != null && targets[1] != null && targets[j].getPriority() > targets[1].getPriority())
                         {
-                            auxCardEntity = targets[2];
-                            targets[2] = targets[j];
+                            auxCardEntity = targets[1];
+                            targets[1] = targets[j];
                             targets[j] = auxCardEntity;
                         }
                     }

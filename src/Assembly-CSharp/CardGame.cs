@@ -185,22 +185,20 @@ public partial class CardGame : MonoBehaviour
             deselectEnemies();
             Destroy(pnlApplyItem.gameObject);
             changeCamera(cameraPlayer);
+            gamePhase = CardGamePhase.selectSkill;
             Debug.Log("PHASE: SELECT SKILL");
             placeCards();
-            if (selectSkillAlly1 || cardEntityP1 == null || cardEntityP1.boolNegatePlay || cardEntityP1.isDead())
+            if (selectSkillAlly1 || cardEntityP1 == null || cardEntityP1.boolChargeAttack || cardEntityP1.boolNegatePlay || cardEntityP1.isDead())
             {
-                if (selectSkillAlly2 || cardEntityP2 == null || cardEntityP2.boolNegatePlay || cardEntityP2.isDead())
+                if (selectSkillAlly2 || cardEntityP2 == null || cardEntityP2.boolChargeAttack || cardEntityP2.boolNegatePlay || cardEntityP2.isDead())
                 {
-                    if (selectSkillAlly3 || cardEntityP3 == null || cardEntityP3.boolNegatePlay ||
+                    if (selectSkillAlly3 || cardEntityP3 == null || cardEntityP3.boolChargeAttack || cardEntityP3.boolNegatePlay ||
                         cardEntityP3.isDead())
                     {
                         changeCardGamePhase(CardGamePhase.order);
                     }
                 }
             }
-
-            gamePhase = CardGamePhase.selectSkill;
-            changeCamera(cameraPlayer);
         }
         else
         {

@@ -129,9 +129,9 @@ public partial class CardGame : MonoBehaviour
 				showStatus(cardEntityP1, cubeCardPlayer1, true);
 				
 				//CHANGE PHASE
-				if ((selectSkillAlly1 || cardEntityP1 == null || cardEntityP1.boolNegatePlay == true || (cardEntityP1 != null && cardEntityP1.isDead() == true)) &&
-					(selectSkillAlly2 || cardEntityP2 == null || cardEntityP2.boolNegatePlay == true || (cardEntityP2 != null && cardEntityP2.isDead() == true)) &&
-					(selectSkillAlly3 || cardEntityP3 == null || cardEntityP3.boolNegatePlay == true || (cardEntityP3 != null && cardEntityP3.isDead() == true))) {
+				if ((selectSkillAlly1 || cardEntityP1 == null || cardEntityP1.boolChargeAttack || cardEntityP1.boolNegatePlay == true || (cardEntityP1 != null && cardEntityP1.isDead() == true)) &&
+					(selectSkillAlly2 || cardEntityP2 == null || cardEntityP2.boolChargeAttack || cardEntityP2.boolNegatePlay == true || (cardEntityP2 != null && cardEntityP2.isDead() == true)) &&
+					(selectSkillAlly3 || cardEntityP3 == null || cardEntityP3.boolChargeAttack || cardEntityP3.boolNegatePlay == true || (cardEntityP3 != null && cardEntityP3.isDead() == true))) {
 					
 					changeCardGamePhase(CardGamePhase.order);
 				}
@@ -287,9 +287,9 @@ public partial class CardGame : MonoBehaviour
 				showStatus(cardEntityP2, cubeCardPlayer2, true);
 				
 				//CHANGE PHASE
-				if ((selectSkillAlly1 || cardEntityP1 == null || cardEntityP1.boolNegatePlay == true || (cardEntityP1 != null && cardEntityP1.isDead() == true)) &&
-					(selectSkillAlly2 || cardEntityP2 == null || cardEntityP2.boolNegatePlay == true || (cardEntityP2 != null && cardEntityP2.isDead() == true)) &&
-					(selectSkillAlly3 || cardEntityP3 == null || cardEntityP3.boolNegatePlay == true || (cardEntityP3 != null && cardEntityP3.isDead() == true))) {
+				if ((selectSkillAlly1 || cardEntityP1 == null || cardEntityP1.boolChargeAttack || cardEntityP1.boolNegatePlay == true || (cardEntityP1 != null && cardEntityP1.isDead() == true)) &&
+					(selectSkillAlly2 || cardEntityP2 == null || cardEntityP2.boolChargeAttack || cardEntityP2.boolNegatePlay == true || (cardEntityP2 != null && cardEntityP2.isDead() == true)) &&
+					(selectSkillAlly3 || cardEntityP3 == null || cardEntityP3.boolChargeAttack || cardEntityP3.boolNegatePlay == true || (cardEntityP3 != null && cardEntityP3.isDead() == true))) {
 					changeCardGamePhase(CardGamePhase.order);
 				}
 				
@@ -442,9 +442,9 @@ public partial class CardGame : MonoBehaviour
 				showStatus(cardEntityP3, cubeCardPlayer3, true);
 				
 				//CHANGE PHASE
-				if ((selectSkillAlly1 || cardEntityP1 == null || cardEntityP1.boolNegatePlay == true || (cardEntityP1 != null && cardEntityP1.isDead() == true)) &&
-					(selectSkillAlly2 || cardEntityP2 == null || cardEntityP2.boolNegatePlay == true || (cardEntityP2 != null && cardEntityP2.isDead() == true)) &&
-					(selectSkillAlly3 || cardEntityP3 == null || cardEntityP3.boolNegatePlay == true || (cardEntityP3 != null && cardEntityP3.isDead() == true))) {
+				if ((selectSkillAlly1 || cardEntityP1 == null || cardEntityP1.boolChargeAttack || cardEntityP1.boolNegatePlay == true || (cardEntityP1 != null && cardEntityP1.isDead() == true)) &&
+					(selectSkillAlly2 || cardEntityP2 == null || cardEntityP2.boolChargeAttack || cardEntityP2.boolNegatePlay == true || (cardEntityP2 != null && cardEntityP2.isDead() == true)) &&
+					(selectSkillAlly3 || cardEntityP3 == null || cardEntityP3.boolChargeAttack || cardEntityP3.boolNegatePlay == true || (cardEntityP3 != null && cardEntityP3.isDead() == true))) {
 					changeCardGamePhase(CardGamePhase.order);
 				}
 				

@@ -299,11 +299,6 @@ public partial class CardGame : MonoBehaviour
                                         this.codeToChangeCamera(target);
                                         string resultSkill = "", resultObEffect = "";
                                         cardEntity.applySkill(this.usedCardSkillP3, this.cardEntityP3, ref resultSkill, ref resultObEffect, listCurrentAllSkillsP3);
-                                        if (this.usedCardSkillP3.obEffect != null)
-                                        {
-                                            int damage = cardEntity.damageSkill(this.usedCardSkillP3);
-                                            cardEntity.applyEffect(this.usedCardSkillP3.obEffect, damage, null);
-                                        }
                                         this.showResultApplySkill(target, resultSkill, this.usedCardSkillP3, resultObEffect);
                                         Debug.Log("Objetivo > " + target);
                                         yield return StartCoroutine(this.animateReceiveDamage(target, this.usedCardSkillP3));
@@ -400,11 +395,6 @@ public partial class CardGame : MonoBehaviour
                                         this.codeToChangeCamera(code);
                                         string resultSkill = "", resultObEffect = "";
                                         cardEntity.applySkill(this.usedCardSkillE1, this.cardEntityE1, ref resultSkill, ref resultObEffect, listCurrentAllSkillsE1);
-                                        if (this.usedCardSkillE1.obEffect != null)
-                                        {
-                                            int damage = cardEntity.damageSkill(this.usedCardSkillE1);
-                                            cardEntity.applyEffect(this.usedCardSkillE1.obEffect, damage, null);
-                                        }
                                         this.showResultApplySkill(code, resultSkill, this.usedCardSkillE1, resultObEffect);
                                         Debug.Log("Objetivo > " + code);
                                         yield return StartCoroutine(this.animateReceiveDamage(code, this.usedCardSkillE1));
@@ -507,11 +497,6 @@ public partial class CardGame : MonoBehaviour
                                         this.codeToChangeCamera(code);
                                         string resultObEffect = "", resultSkill = "";
                                         cardEntity.applySkill(this.usedCardSkillE2, this.cardEntityE2, ref resultObEffect, ref resultSkill, listCurrentAllSkillsE2);
-                                        if (this.usedCardSkillE2.obEffect != null)
-                                        {
-                                            int damage = cardEntity.damageSkill(this.usedCardSkillE2);
-                                            cardEntity.applyEffect(this.usedCardSkillE2.obEffect, damage, null);
-                                        }
                                         this.showResultApplySkill(code, resultObEffect, this.usedCardSkillE2, resultSkill);
                                         Debug.Log("Objetivo > " + code);
                                         yield return StartCoroutine(this.animateReceiveDamage(code, this.usedCardSkillE2));
@@ -615,11 +600,6 @@ public partial class CardGame : MonoBehaviour
                                         this.codeToChangeCamera(code);
                                         string resultSkill = "", resultObEffect = "";
                                         cardEntity.applySkill(this.usedCardSkillE3, this.cardEntityE3, ref resultSkill, ref resultObEffect, listCurrentAllSkillsE3);
-                                        if (this.usedCardSkillE3.obEffect != null)
-                                        {
-                                            int damage = cardEntity.damageSkill(this.usedCardSkillE3);
-                                            cardEntity.applyEffect(this.usedCardSkillE3.obEffect, damage, null);
-                                        }
                                         this.showResultApplySkill(code, resultSkill, this.usedCardSkillE3, resultObEffect);
                                         Debug.Log("Objetivo > " + code);
                                         yield return StartCoroutine(this.animateReceiveDamage(code, this.usedCardSkillE3));

@@ -402,8 +402,6 @@ public partial class CardGame : MonoBehaviour
 
         verifyCardStatus();
 
-        sharedInstance.changeCardGamePhase(CardGamePhase.lose);
-
     }
 
 
