@@ -150,4 +150,31 @@ public class BattleTests : GameTest
         Assert.Equal(1, Utils.loadDataFile_4_record("002").lose);
         Assert.StartsWith("-- MainVn --", Play("press cnvCardGame/pnlLose(Clone)"));
     }
+
+    [Fact]
+    public void AStoryDuelIsReplayedAfterALossAndGoesOnAfterAWin()
+    {
+        Utils.saveDataFile(SaveGameConstants.SAVE_GAME_2_CARDS, "001");
+        Utils.saveDataFile(SaveGameConstants.SAVE_GAME_2_CARDS, "002");
+        Utils.saveDataFile(SaveGameConstants.SAVE_GAME_5_COMPLETION, "chapter_000", new SaveGameEntity.ChapterData { code = "chapter_000", indexScene = 1, indexDialog = -1 });
+        PlayerPrefs.SetString("currentChapter", "chapter_000");
+        Start("MainVn");
+        NextUntil("Ahora intentaremos luchar");
+
+        Assert.StartsWith("-- CardGame --", Play("press imgMessage"));
+        PickCards();
+        WaitFor("\"Espera...\"");
+        Play("click cubeCardPlayer1", "press cnvCardGame/pnlCharacterSkills(Clone)/btnSurrender", "press cnvCardGame/pnlExitGameMessage(Clone)/btnYes");
+        Assert.StartsWith("-- MainVn --", Play("press cnvCardGame/pnlLose(Clone)"));
+        Play("press imgMessage");
+        Assert.Equal("Ahora intentaremos luchar", Shown("txtMessage"));
+
+        Play("press imgMessage");
+        PickCards();
+        for (int round = 1; round <= 10 && !Ended(); round++) Round(round, "pnlSkill(Clone)", "cubeCardEnemy1");
+        Assert.StartsWith("-- MainVn --", Play("press cnvCardGame/pnlWin(Clone)", "press imgMessage"));
+
+        Assert.Equal("Parece que lo hicistes bien", Shown("txtMessage"));
+        Assert.InRange(Utils.loadDataFile_5_completion("chapter_000").completionRate, 1, 5);
+    }
 }

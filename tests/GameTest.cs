@@ -32,6 +32,13 @@ public abstract class GameTest
         return Host.Find(path).GetComponent<UnityEngine.UI.Text>().text;
     }
 
+    // Clicks the story's text box until it shows the text.
+    protected static void NextUntil(string text)
+    {
+        for (int i = 0; i < 60 && Shown("txtMessage") != text; i++) Play("press imgMessage");
+        Assert.Equal(text, Shown("txtMessage"));
+    }
+
     // The player's commands, one a line, as the host reads them; then the screen.
     protected static string Play(params string[] commands)
     {

@@ -13,13 +13,6 @@ public class StoryTests : GameTest
         Start("MainVn");
     }
 
-    // Clicks the text box until it shows the text.
-    static void NextUntil(string text)
-    {
-        for (int i = 0; i < 60 && Shown("txtMessage") != text; i++) Play("press imgMessage");
-        Assert.Equal(text, Shown("txtMessage"));
-    }
-
     [Fact]
     public void TheCutsceneShowsItsFramesAndClicksLeadToTheStory()
     {
@@ -106,5 +99,27 @@ public class StoryTests : GameTest
         Play("press pointCreation/pnlGetItem(Clone)/btnAccept", "press imgMessage");
 
         Assert.Equal(new[] { "001", "002" }, Utils.loadDataFile_2_cards());
+    }
+
+    [Fact]
+    public void AFinishedChapterOpensItsFreeAreaWithDetailsAndDuels()
+    {
+        foreach (string code in new[] { "001", "002" })
+        {
+            Utils.saveDataFile(SaveGameConstants.SAVE_GAME_4_RECORD, code, new SaveGameEntity.CharacterData { code = code, level = 1, win = 1, lose = 3 });
+        }
+        Utils.saveDataFile(SaveGameConstants.SAVE_GAME_5_COMPLETION, "chapter_000", new SaveGameEntity.ChapterData { code = "chapter_000", indexScene = 3, indexDialog = -1 });
+        Enter("chapter_000");
+
+        Assert.Equal("FREE AREA", Shown("txtCharacter"));
+        string name = Shown("spriteP1/imgP1/txtP1Name");
+        Assert.Contains(name, new[] { "Bryls", "Dark Knight" });
+        string details = Play("press spriteP1/imgP1");
+        Assert.Contains("pnlCharacterDetails(Clone)/lblName  \"" + name + "\"", details);
+        Assert.Contains("lblWinPerc  \"25 % \"", details);
+        Assert.Contains("lblLoseQuantity  \"3\"", details);
+
+        Assert.StartsWith("-- CardGame --", Play("press cnvVn/pnlCharacterDetails(Clone)", "press spriteP1/btnAttack"));
+        Assert.Equal(name == "Bryls" ? "001" : "002", PlayerPrefs.GetString("currentEnemy"));
     }
 }
