@@ -105,13 +105,13 @@ public class Shop : MonoBehaviour
 
         listItems.Add(item_0001);
         listItems.Add(item_0002);
-
+        StartCoroutine(enterShop());
     }
 
     public void changeInputField()
     {
         string inputText = cnvShop.transform.Find("txtInput").GetComponent<InputField>().text;
-        if (inputText != null && !inputText.Contains(""))
+        if (inputText != null && inputText.Equals(""))
         {
             cnvShop.transform.Find("btnInputSend").gameObject.SetActive(false);
         }
@@ -161,7 +161,7 @@ public class Shop : MonoBehaviour
             string valueSearch = value.Replace("extra code:", "");
             if (listSItem.ContainsKey(valueSearch))
             {
-                showGetItem(valueSearch);
+                showGetItem(listSItem[valueSearch]);
             }
         }
 
