@@ -120,6 +120,7 @@ public static class Program
             Has<Image>(go) && go.GetComponent<Image>().sprite != null ? "<" + go.GetComponent<Image>().sprite.name + ">" : null,
             Has<SpriteRenderer>(go) && go.GetComponent<SpriteRenderer>().sprite != null ? "<" + go.GetComponent<SpriteRenderer>().sprite.name + ">" : null,
             Has<Collider>(go) || Has<Collider2D>(go) ? "@" + go.transform.position + " rot " + go.transform.eulerAngles.z.ToString("0", CultureInfo.InvariantCulture) : null,
+            Has<Rigidbody2D>(go) ? "v" + go.GetComponent<Rigidbody2D>().velocity : null,
         }.Where(s => s != null));
         if (shown.Length > 0 || go.transform.Cast<Transform>().Count() == 0 && !go.TryGetComponent(out MonoBehaviour _)) text.Append(path).Append("  ").Append(shown).Append('\n');
         PrintAll(go.transform.Cast<Transform>().Select(t => t.gameObject), path + "/", text);

@@ -225,8 +225,8 @@ public class MiniJuego3_controlador : MonoBehaviour
             }
         }
         nivelesGenerados = new List<GameObject>();
-        agregarNivel();
-        agregarNivel();
+        StartCoroutine(agregarNivel());
+        StartCoroutine(agregarNivel());
 
     }
 }
