@@ -177,4 +177,19 @@ public class BattleTests : GameTest
         Assert.Equal("Parece que lo hicistes bien", Shown("txtMessage"));
         Assert.InRange(Utils.loadDataFile_5_completion("chapter_000").completionRate, 1, 5);
     }
+
+    [Fact]
+    public void TheBattlesSettingsShowAndKeepTheSavedValues()
+    {
+        Utils.saveDataCode("config_sfx_volume", "30");
+        Duel();
+
+        string screen = Play("press cnvCardGame/btnConfig", "scroll cnvCardGame/pnlSettings(Clone)/scbMusic 0.6", "scroll cnvCardGame/pnlSettings(Clone)/scbGameSpeed 1");
+
+        Assert.Contains("lblSfxValue  \"30\"", screen);
+        Assert.Contains("lblMusicValue  \"60\"", screen);
+        Assert.Contains("lblGameSpeedValue  \"Fast\"", screen);
+        Assert.Equal("60", Utils.getSaveDataCode("config_music_volume"));
+        Assert.Equal("fast", Utils.getSaveDataCode("config_game_speed"));
+    }
 }
