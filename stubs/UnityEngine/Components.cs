@@ -164,8 +164,8 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             GameObject target = Host.pointed;
-            if (target == null || !target.activeInHierarchy || !target.Has<Collider>()) return false;
-            hitInfo.collider = target.GetComponent<Collider>();
+            if (target == null || !target.activeInHierarchy || !target.TryGetComponent(out Collider collider)) return false;
+            hitInfo.collider = collider;
             return true;
         }
     }
@@ -175,8 +175,8 @@ namespace UnityEngine
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
         {
             GameObject target = Host.pointed;
-            if (target == null || !target.activeInHierarchy || !target.Has<Collider2D>()) return new RaycastHit2D();
-            return new RaycastHit2D { collider = target.GetComponent<Collider2D>() };
+            if (target == null || !target.activeInHierarchy || !target.TryGetComponent(out Collider2D collider)) return new RaycastHit2D();
+            return new RaycastHit2D { collider = collider };
         }
     }
 }

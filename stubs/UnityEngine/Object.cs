@@ -124,8 +124,6 @@ namespace UnityEngine
             return (T)(object)AddComponent(typeof(T));
         }
 
-        internal bool Has<T>() { return components.Any(c => c is T); }
-
         // For the host: the component, without adding one.
         public bool TryGetComponent<T>(out T component)
         {
