@@ -156,7 +156,7 @@ public class BattleTests : GameTest
     {
         Utils.saveDataFile(SaveGameConstants.SAVE_GAME_2_CARDS, "001");
         Utils.saveDataFile(SaveGameConstants.SAVE_GAME_2_CARDS, "002");
-        Utils.saveDataFile(SaveGameConstants.SAVE_GAME_5_COMPLETION, "chapter_000", new SaveGameEntity.ChapterData { code = "chapter_000", indexScene = 1, indexDialog = -1 });
+        Utils.saveDataFile(SaveGameConstants.SAVE_GAME_5_COMPLETION, "chapter_000", new SaveGameEntity.ChapterData { code = "chapter_000", indexScene = 1, indexDialog = -1, boolCutscene = "1" });
         PlayerPrefs.SetString("currentChapter", "chapter_000");
         Start("MainVn");
         NextUntil("Ahora intentaremos luchar");
@@ -168,6 +168,11 @@ public class BattleTests : GameTest
         Assert.StartsWith("-- MainVn --", Play("press cnvCardGame/pnlLose(Clone)"));
         Play("press imgMessage");
         Assert.Equal("Ahora intentaremos luchar", Shown("txtMessage"));
+        for (int entry = 0; entry < 2; entry++)
+        {
+            Play("press cnvVn/btnMap", "press pointCreation/btnLocation(Clone)", "press pointCenterCreation/pnlLocation(Clone)/btnAccept", "press imgMessage");
+            Assert.Equal("Ahora intentaremos luchar", Shown("txtMessage"));
+        }
 
         Play("press imgMessage");
         PickCards();

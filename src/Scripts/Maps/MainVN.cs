@@ -186,6 +186,8 @@ public class MainVn : MonoBehaviour
                 }
                 
                 loadBattleResult();
+                Utils.saveDataCode("battle_status", "");
+                Utils.saveDataCode("result_battle", "");
             }
         }
         changeScene(indexScene);
