@@ -184,6 +184,21 @@ public class BattleTests : GameTest
     }
 
     [Fact]
+    public void TheSavedGameSpeedAppliesFromTheBattlesStart()
+    {
+        Start("Menu");
+        Play("press cnv/btnSettings", "scroll cnv/pnlSettings(Clone)/scbGameSpeed 1");
+        Duel();
+        PickCards();
+        WaitFor("\"Espera...\"");
+        Play("click cubeCardPlayer1", "press " + Skills + "pnlSkill(Clone)", "click cubeCardEnemy1", "press cnvCardGame/pnlConfirmSkill(Clone)/btnAcceptSkill");
+        Play("click cubeCardPlayer2", "press cnvCardGame/pnlCharacterSkills(Clone)/btnPass");
+        WaitFor("lblHeader  \"Golpe Bryls\"");
+
+        Assert.DoesNotContain("lblHeader  \"Golpe Bryls\"", Play("wait 1.5"));
+    }
+
+    [Fact]
     public void TheBattlesSettingsShowAndKeepTheSavedValues()
     {
         Utils.saveDataCode("config_sfx_volume", "30");

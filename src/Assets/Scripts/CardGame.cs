@@ -228,6 +228,12 @@ public partial class CardGame : MonoBehaviour{
             this.config_music = intValor/100f;
         }
 
+        if("fast".Equals(Utils.getSaveDataCode("config_game_speed"))){  // velocidade salva
+            this.config_vel = 2f;
+            this.timeAttackSeconds = 1;
+            this.timeShowAttack = 0.5f;
+        }
+
         this.cnvCardGame.transform.Find("btnConfig").gameObject.GetComponent<Button>().onClick.AddListener(delegate {
             this.menuSettings();
         });
