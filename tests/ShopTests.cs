@@ -22,10 +22,13 @@ public class ShopTests : GameTest
         Assert.Contains("cnvShop/imgVendorFace  <shopkeeper_face_", screen);
         Assert.DoesNotContain("lblMessage", Play("wait 3"));
 
-        Play("type cnvShop/txtInput extra code:13434243123", "press cnvShop/btnInputSend");
-        Assert.Equal("Roca 1", Shown("cnvShop/pnlGetItem(Clone)/lblItemName"));
+        Play("type cnvShop/txtInput extra code:23434243123", "press cnvShop/btnInputSend");
+        Assert.Equal("Elemento", Shown("cnvShop/pnlGetItem(Clone)/lblItemName"));
+        Play("press cnvShop/pnlGetItem(Clone)/btnAccept", "type cnvShop/txtInput extra code:12343434113", "press cnvShop/btnInputSend");
+        Assert.Equal("Mercenario", Shown("cnvShop/pnlGetItem(Clone)/lblItemName"));
+        Assert.Equal(new[] { "101" }, Utils.loadDataFile_2_cards());
         Play("press cnvShop/pnlGetItem(Clone)/btnAccept", "press cnvShop/btnExit", "wait 1", "press canvasMap/pnlMapMenu/btnInventory");
-        Assert.Contains("pnlInventoryItem(Clone)/txtItemName  \"Roca 1\"", Play("press canvasMap/pnlInventory(Clone)/btnItems"));
+        Assert.Contains("pnlInventoryItem(Clone)/txtItemName  \"Elemento\"", Play("press canvasMap/pnlInventory(Clone)/btnItems"));
     }
 
     [Fact]

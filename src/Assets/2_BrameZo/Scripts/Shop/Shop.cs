@@ -163,6 +163,11 @@ public class Shop : MonoBehaviour
             {
                 showGetItem(listSItem[valueSearch]);
             }
+            if (listSCharacter.ContainsKey(valueSearch))
+            {
+                listAllCards = (ListCards)UnityEngine.Resources.Load("ScriptableObject/Card/lc_listGameCards");
+                showGetCharacter(valueSearch);
+            }
         }
 
         cnvShop.transform.Find("imgMessage").gameObject.SetActive(true);
