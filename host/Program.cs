@@ -54,7 +54,7 @@ public static class Program
             case "click":
                 string[] at = rest.Split(' ');
                 GameObject target = at[0] == "-" ? null : Object(at[0]);
-                Vector3 point = at.Length >= 3 ? new Vector3(Number(at[1]), Number(at[2]), 0) : target.transform.position;
+                Vector3 point = at.Length >= 3 ? new Vector3(Number(at[1]), Number(at[2]), 0) : Object(at[0]).transform.position;
                 Host.Click(target, point);
                 return "";
             case "hold":
@@ -95,7 +95,8 @@ public static class Program
     static T Need<T>(string path) where T : Component
     {
         GameObject go = Object(path);
-        return go.GetComponent<T>();
+        if (!go.TryGetComponent(out T control)) throw new ArgumentException("no " + typeof(T).Name + " on: " + path);
+        return control;
     }
 
     // The scene as the player sees it: each active object that shows a text, a picture or a control.

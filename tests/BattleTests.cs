@@ -116,6 +116,8 @@ public class BattleTests : GameTest
         Play("click cubeCardPlayer1", "press cnvCardGame/pnlCharacterSkills(Clone)/btnItems",
             "press cnvCardGame/pnlCharacterSkills(Clone)/pnlItems/listItemsViewport/listItemsContent/pnlInventoryItem(Clone)");
         Assert.Contains("pnlConfirmItem(Clone)/txtSkillDetails  \"Recupera 30 de vida.\"", Screen());
+        Play("press cnvCardGame/pnlConfirmItem(Clone)/btnAcceptItem", "press cnvCardGame/pnlConfirmItem(Clone)/btnAcceptItem");
+        Assert.Equal(2, Utils.loadDataFile_3_items().Single().quantity);
         Play("click cubeCardPlayer1", "press cnvCardGame/pnlConfirmItem(Clone)/btnAcceptItem", "wait 5");
 
         Assert.Equal(1, Utils.loadDataFile_3_items().Single().quantity);

@@ -90,4 +90,19 @@ public class CardEntityTests : GameTest
         mercenary.applySkill(fireBlow, bryls, ref result, ref effect);
         Assert.Equal(" - 30", result);
     }
+
+    [Fact]
+    public void AWeathersStatusesLastTheirTurns()
+    {
+        CardEntity bryls = Entity("001");
+        var storm = new CardEffect { boolChangeWeather = true, cantTurnChangeWeather = 3, boolNegateAttack = true, porcNegateAttack = 50,
+            cantTurnNegateAttack = 2, boolConfuse = true, cantTurnConfuse = 2 };
+
+        bryls.applyEffect(storm, 0);
+        bryls.nextEffect();
+
+        Assert.True(bryls.boolNegateAttack);
+        Assert.Equal(50, bryls.porcNegateAttack);
+        Assert.True(bryls.boolConfuse);
+    }
 }

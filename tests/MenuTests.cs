@@ -14,6 +14,10 @@ public class MenuTests : GameTest
         Assert.Contains("lblCode  \"Codigo K 2023\"", screen);
         Assert.Contains("lblYear  \"2023 - \"", screen);
         Assert.Empty(Host.errors);
+
+        Assert.Throws<System.ArgumentException>(() => Program.Act("press lblVersion"));
+        Assert.Throws<System.ArgumentException>(() => Program.Act("click -"));
+        Assert.Contains("lblVersion  \"Version 0.0.1\"\n", Play());
     }
 
     [Fact]
@@ -44,8 +48,10 @@ public class MenuTests : GameTest
         Play("press cnv/btnData", "press cnv/pnlConfirmMessage(Clone)/btnNo");
         Assert.Equal(500, Utils.loadDataFile_1_money());
 
+        GameManager.setVariableCadena("cadena_seipa_resultado", "Yaa... aprobastes");
         Assert.Contains("lblHeader  \"Borrar datos?\"", Play("press cnv/btnData"));
         Play("press cnv/pnlConfirmMessage(Clone)/btnYes");
+        Assert.Equal("", GameManager.getVariableCadena("cadena_seipa_resultado"));
         Utils.saveDataFile(SaveGameConstants.SAVE_GAME_1_MONEY, "0");
         string map = Play("press cnv/btnStart", "press canvasMap/pnlMapMenu/btnInventory");
 

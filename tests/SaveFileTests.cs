@@ -27,6 +27,16 @@ public class SaveFileTests : GameTest
     }
 
     [Fact]
+    public void AListCodeKeepsEachElementAddedOnce()
+    {
+        Utils.saveDataAddElementToListCode("list", "a");
+        Utils.saveDataAddElementToListCode("list", "b");
+        Utils.saveDataAddElementToListCode("list", "a");
+
+        Assert.Equal(new[] { "a", "b" }, Utils.getSaveDataGetListCode("list"));
+    }
+
+    [Fact]
     public void ItemQuantitiesGoUpAndDownToRemoval()
     {
         Utils.saveDataFile(SaveGameConstants.SAVE_GAME_3_ITEMS, "i0001", null, 2);

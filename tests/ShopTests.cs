@@ -49,9 +49,13 @@ public class ShopTests : GameTest
         Assert.Contains("imgCurrentSale/txtName  \"Elegante\"", screen);
         Assert.Contains("txtSkillName  \"Intimidar\"", screen);
         Assert.Contains("lblDetails  \"No suficiente dinero.\"", screen);
+        Assert.Contains("pnlWeight/pnlWeight4", screen);
 
-        Play("press cnvShop/pnlMessage(Clone)", "press " + Stock + "pnlItemSaleCard(Clone)#2", "press cnvShop/pnlBuyCard(Clone)/btnBuyCurrentSale",
-            "press cnvShop/pnlConfirmMessage(Clone)/btnYes");
+        screen = Play("press cnvShop/pnlMessage(Clone)", "press " + Stock + "pnlItemSaleCard(Clone)#2", "press cnvShop/pnlBuyCard(Clone)/btnBuyCurrentSale",
+            "press cnvShop/pnlBuyCard(Clone)/btnBuyCurrentSale");
+        Assert.Contains("pnlWeight/pnlWeight3", screen);
+        Assert.DoesNotContain("pnlWeight/pnlWeight4", screen);
+        Play("press cnvShop/pnlConfirmMessage(Clone)/btnYes", "press cnvShop/pnlConfirmMessage(Clone)/btnYes");
         Assert.Equal(new[] { "101", "102" }, Utils.loadDataFile_2_cards());
         Assert.Equal(30, Utils.loadDataFile_1_money());
         Assert.Contains("cnvShop/lblMoney  \"$ 30\"", Play());

@@ -63,8 +63,6 @@ public partial class CardGame : MonoBehaviour
 
     private IEnumerator acceptItem(int index, Item item)
     {
-        Utils.saveDataFile(SaveGameConstants.SAVE_GAME_3_ITEMS, item.code, null, -1);
-        listInventoryItems = Utils.loadDataFile_3_items();
         var listTargets = new List<string>();
         if (selectAlly1) listTargets.Add("p1");
         if (selectAlly2) listTargets.Add("p2");
@@ -93,6 +91,8 @@ public partial class CardGame : MonoBehaviour
 
         if (item.targets >= 1 && countTargets >= item.targets)
         {
+            Utils.saveDataFile(SaveGameConstants.SAVE_GAME_3_ITEMS, item.code, null, -1);
+            listInventoryItems = Utils.loadDataFile_3_items();
             Destroy(pnlConfirmItem.gameObject);
 
             var resultEffects = "";

@@ -169,6 +169,7 @@ public class GameManager : MonoBehaviour
     {
         GameManager.array_numerico.Clear();
         GameManager.array_decimal.Clear();
+        GameManager.array_cadena.Clear();
     }
 
     public static int getVariableNumerica(string code)

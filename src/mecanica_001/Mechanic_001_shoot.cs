@@ -50,7 +50,7 @@ public class Mechanic_001_shoot : MonoBehaviour
 
 
                 Ray clickPoint = new Ray();
-                clickPoint = Camera.main.ScreenPointToRay(convert_mouse_position_to_canvas);
+                clickPoint = Camera.main.ScreenPointToRay(Input.mousePosition);
                 RaycastHit2D hitClick;
                 hitClick = Physics2D.Raycast(clickPoint.origin, clickPoint.direction, Mathf.Infinity);
                 

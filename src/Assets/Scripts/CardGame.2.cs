@@ -67,6 +67,7 @@ public partial class CardGame: MonoBehaviour {
             statusDivertReturn = false;
         }
         Debug.Log("divert " + statusDivertReturn);
+        boolDivertResult = statusDivertReturn;
     }
 
     private List<string> confuseListTargets(List<string> listTargets) {

@@ -76,6 +76,7 @@ public partial class CardGame : MonoBehaviour{
     private int countStars = 0;
     private bool boolAllyKo = false;//1 ou mais player KO
     private bool boolNoDamage = false;
+    private bool boolDivertResult = false;//resultado de effectDivert: una corrutina no devuelve su parametro
     private Location currentLocation;
     private CardEffect currentWeather;
     private AudioClip audioClipBg;

@@ -12,6 +12,13 @@ public static class Utils
 {
     private const string nameOfGame = "LordKnights";
 
+    //JsonUtility no serializa una lista sola: va dentro de este objeto
+    [Serializable]
+    public class ListCodes
+    {
+        public List<string> codes = new List<string>();
+    }
+
     //PLAYER PREFS SAVE///////////////////////////////////////////////
     public static void saveDataCodeDecimal(string code, float numero)
     {
@@ -66,25 +73,25 @@ public static class Utils
         if (PlayerPrefs.HasKey(codeList))
         {
             string newListString = PlayerPrefs.GetString(codeList);
-            List<string> newList = JsonUtility.FromJson<List<string>>(newListString);
+            List<string> newList = JsonUtility.FromJson<ListCodes>(newListString).codes;
             if (!newList.Contains(value))
             {
                 newList.Add(value);
             }
-            PlayerPrefs.SetString(codeList, newListString);
+            PlayerPrefs.SetString(codeList, JsonUtility.ToJson(new ListCodes { codes = newList }));
         }
         else
         {
             List<string> newList = new List<string>();
             newList.Add(value);
-            string newListString = JsonUtility.ToJson(newList);
+            string newListString = JsonUtility.ToJson(new ListCodes { codes = newList });
             PlayerPrefs.SetString(codeList, newListString);
         }
         PlayerPrefs.Save();
     }
     public static void saveDataAddListToListCode(string codeList, List<string> value)
     {
-        string newListString = JsonUtility.ToJson(value);
+        string newListString = JsonUtility.ToJson(new ListCodes { codes = value });
         PlayerPrefs.SetString(codeList, newListString);
         PlayerPrefs.Save();
     }
@@ -95,7 +102,7 @@ public static class Utils
         List<string> resultList = new List<string>();
         if (PlayerPrefs.HasKey(codeList))
         {
-            resultList = JsonUtility.FromJson<List<string>>(PlayerPrefs.GetString(codeList));
+            resultList = JsonUtility.FromJson<ListCodes>(PlayerPrefs.GetString(codeList)).codes;
         }
         return resultList;
     }
@@ -224,6 +231,7 @@ public static class Utils
         if (description != null && !description.Equals(""))
         {
             skillPresentationGameObject.transform.Find("txtSkill").gameObject.SetActive(true);
+            skillPresentationGameObject.transform.Find("txtSkill").gameObject.GetComponent<TextMesh>().text = description;
         }
         return skillPresentationGameObject;
     }
@@ -238,17 +246,17 @@ public static class Utils
         saveDataFile(global::SaveGameConstants.SAVE_GAME_2_CARDS, newCard.code);
         if (PlayerPrefs.HasKey("player_cards"))
         {
-            List<string> cardsCodelist = JsonUtility.FromJson<List<string>>(PlayerPrefs.GetString("player_cards"));
+            List<string> cardsCodelist = JsonUtility.FromJson<ListCodes>(PlayerPrefs.GetString("player_cards")).codes;
             cardsCodelist.Add(newCard.code);
 
-            string cardCodesList = JsonUtility.ToJson(cardsCodelist);
+            string cardCodesList = JsonUtility.ToJson(new ListCodes { codes = cardsCodelist });
             PlayerPrefs.SetString("player_cards", cardCodesList);
         }
         else
         {
             List<string> cardsCodelist = new List<string>();
             cardsCodelist.Add(newCard.code);
-            string cardCodesList = JsonUtility.ToJson(cardsCodelist);
+            string cardCodesList = JsonUtility.ToJson(new ListCodes { codes = cardsCodelist });
             PlayerPrefs.SetString("player_cards", cardCodesList);
         }
     }
@@ -259,7 +267,7 @@ public static class Utils
 
         if (PlayerPrefs.HasKey("player_cards"))
         {
-            cardsCodelist = JsonUtility.FromJson<List<string>>(PlayerPrefs.GetString("player_cards"));
+            cardsCodelist = JsonUtility.FromJson<ListCodes>(PlayerPrefs.GetString("player_cards")).codes;
         }
 
         return cardsCodelist;
@@ -270,17 +278,17 @@ public static class Utils
         saveDataFile(global::SaveGameConstants.SAVE_GAME_3_ITEMS, newItem.code, null, 1);
         if (PlayerPrefs.HasKey("player_inventory"))
         {
-            List<string> itemsCodelist = JsonUtility.FromJson<List<string>>(PlayerPrefs.GetString("player_inventory"));
+            List<string> itemsCodelist = JsonUtility.FromJson<ListCodes>(PlayerPrefs.GetString("player_inventory")).codes;
             itemsCodelist.Add(newItem.code);
 
-            string itemsCodesList = JsonUtility.ToJson(itemsCodelist);
+            string itemsCodesList = JsonUtility.ToJson(new ListCodes { codes = itemsCodelist });
             PlayerPrefs.SetString("player_inventory", itemsCodesList);
         }
         else
         {
             List<string> itemsCodelist = new List<string>();
             itemsCodelist.Add(newItem.code);
-            string itemsCodesList = JsonUtility.ToJson(itemsCodelist);
+            string itemsCodesList = JsonUtility.ToJson(new ListCodes { codes = itemsCodelist });
             PlayerPrefs.SetString("player_inventory", itemsCodesList);
         }
     }
@@ -291,7 +299,7 @@ public static class Utils
 
         if (PlayerPrefs.HasKey("player_inventory"))
         {
-            itemsCodelist = JsonUtility.FromJson<List<string>>(PlayerPrefs.GetString("player_inventory"));
+            itemsCodelist = JsonUtility.FromJson<ListCodes>(PlayerPrefs.GetString("player_inventory")).codes;
         }
 
         return itemsCodelist;
@@ -611,7 +619,6 @@ public static class Utils
                 } break;
         }
 
-        StreamWriter streamWriter = new StreamWriter(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
         string jsonStringSave = JsonUtility.ToJson(new SaveGameEntity.SaveGameData
         {
             SAVE_GAME_0_NAME = SAVE_GAME_0_NAME,
@@ -628,8 +635,11 @@ public static class Utils
             try
             {
                 string encrypted = EncryptAES(jsonStringSave);
-                streamWriter.Write(encrypted);
-                streamWriter.Close();
+                using (StreamWriter streamWriter = new StreamWriter(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
+                {
+                    streamWriter.Write(encrypted);
+                    streamWriter.Close();
+                }
             }
             catch (Exception e)
             {

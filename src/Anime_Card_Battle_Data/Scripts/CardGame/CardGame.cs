@@ -87,8 +87,8 @@ public partial class CardGame : MonoBehaviour
 			pnlCharacterSkills.transform.Find("btnBasicAttack").gameObject.
 				GetComponent<Button>().onClick.AddListener(delegate() { 
 				if (cardEntityP1.boolNegateAttack == false) {
-					confirmSkill(index, cardSkillBasic, cardEntityP1);
 					selectAllies = true;
+					confirmSkill(index, cardSkillBasic, cardEntityP1);
 				} else {
 					showMessage("WARNING", "BLOQUEADO!.");
 				}					
@@ -240,8 +240,8 @@ public partial class CardGame : MonoBehaviour
 			pnlCharacterSkills.transform.Find("btnBasicAttack").gameObject.
 				GetComponent<Button>().onClick.AddListener(delegate() { 
 				if (cardEntityP2.boolNegateAttack == false) {
-					confirmSkill(index, cardSkillBasic, cardEntityP2);
 					selectAllies = true;
+					confirmSkill(index, cardSkillBasic, cardEntityP2);
 				} else {
 					showMessage("WARNING", "BLOQUEADO!.");
 				}					
@@ -395,8 +395,8 @@ public partial class CardGame : MonoBehaviour
 			pnlCharacterSkills.transform.Find("btnBasicAttack").gameObject.
 				GetComponent<Button>().onClick.AddListener(delegate() { 
 				if (cardEntityP3.boolNegateAttack == false) {
-					confirmSkill(index, cardSkillBasic, cardEntityP3);
 					selectAllies = true;
+					confirmSkill(index, cardSkillBasic, cardEntityP3);
 				} else {
 					showMessage("WARNING", "BLOQUEADO!.");
 				}					

@@ -74,8 +74,8 @@ public partial class CardGame : MonoBehaviour
                     if (cardEntity.getEnergy() - (cardEntity.boolConfuse ? (cardEntity.getCardSkills()[skillNum].energy * 2) : cardEntity.getCardSkills()[skillNum].energy) >= 0)
                     {
                         Debug.Log(skillNum);
-                        confirmSkill(index, cardEntity.getCardSkills()[skillNum], cardEntity);
                         selectAllies = true;
+                        confirmSkill(index, cardEntity.getCardSkills()[skillNum], cardEntity);
                     }
                     else
                     {
@@ -347,8 +347,8 @@ public partial class CardGame : MonoBehaviour
                             if (currentCardEntity.getEnergy() - (currentCardEntity.boolConfuse ? (currentCardEntity.getCardSkills()[skillNum].energy * 2) : currentCardEntity.getCardSkills()[skillNum].energy) >= 0)
                             {
                                 Debug.Log(skillNum);
-                                confirmSkill(index, currentCardEntity.getCardSkills()[skillNum], currentCardEntity);
                                 selectAllies = true;
+                                confirmSkill(index, currentCardEntity.getCardSkills()[skillNum], currentCardEntity);
                             }
                             else
                             {

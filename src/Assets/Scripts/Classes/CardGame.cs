@@ -123,7 +123,7 @@ public partial class CardGame : MonoBehaviour
                                         }
                                         bool boolResult = false;
                                         yield return StartCoroutine(this.effectDivert(cardEntity, this.usedCardSkillP1, this.cardEntityP1, boolResult));
-                                        if (boolResult)
+                                        if (this.boolDivertResult)
                                         {
                                             break;
                                         }
@@ -218,7 +218,7 @@ public partial class CardGame : MonoBehaviour
                                         }
                                         bool boolResult = false;
                                         yield return StartCoroutine(this.effectDivert(cardEntity, this.usedCardSkillP2, this.cardEntityP2, boolResult));
-                                        if (boolResult)
+                                        if (this.boolDivertResult)
                                         {
                                             break;
                                         }
@@ -313,7 +313,7 @@ public partial class CardGame : MonoBehaviour
                                         }
                                         bool boolResult = false;
                                         yield return StartCoroutine(this.effectDivert(cardEntity, this.usedCardSkillP3, this.cardEntityP3, boolResult));
-                                        if (boolResult)
+                                        if (this.boolDivertResult)
                                         {
                                             break;
                                         }
@@ -409,7 +409,7 @@ public partial class CardGame : MonoBehaviour
                                         }
                                         bool boolResult = false;
                                         yield return StartCoroutine(this.effectDivert(cardEntity, this.usedCardSkillE1, this.cardEntityE1, boolResult));
-                                        if (boolResult)
+                                        if (this.boolDivertResult)
                                         {
                                             break;
                                         }
@@ -511,7 +511,7 @@ public partial class CardGame : MonoBehaviour
                                         }
                                         bool boolResult = false;
                                         yield return StartCoroutine(this.effectDivert(cardEntity, this.usedCardSkillE2, this.cardEntityE2, boolResult));
-                                        if (boolResult)
+                                        if (this.boolDivertResult)
                                         {
                                             break;
                                         }
@@ -614,7 +614,7 @@ public partial class CardGame : MonoBehaviour
                                         }
                                         bool boolResult = false;
                                         yield return StartCoroutine(this.effectDivert(cardEntity, this.usedCardSkillE3, this.cardEntityE3, boolResult));
-                                        if (boolResult)
+                                        if (this.boolDivertResult)
                                         {
                                             break;
                                         }

@@ -477,9 +477,15 @@ public class CardEntity
             boolKo = cardEffect.boolKo;
             porcKo = cardEffect.porcKo;
             boolConfuse = cardEffect.boolConfuse;
+            cantTurnConfuse = cardEffect.cantTurnConfuse;
             boolBlind = cardEffect.boolBlind;
+            cantTurnBlind = cardEffect.cantTurnBlind;
             boolNegateAttack = cardEffect.boolNegateAttack;
+            cantTurnNegateAttack = cardEffect.cantTurnNegateAttack;
+            porcNegateAttack = cardEffect.porcNegateAttack;
             boolNegateSkill = cardEffect.boolNegateSkill;
+            cantNegateSkill = cardEffect.cantNegateSkill;
+            cantTurnNegateSkill = cardEffect.cantTurnNegateSkill;
 
             applied = true;
         }

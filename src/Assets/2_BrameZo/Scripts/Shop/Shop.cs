@@ -338,6 +338,11 @@ public class Shop : MonoBehaviour
 
         pnlConfirmBuyCard.transform.Find("btnYes").GetComponent<Button>().onClick.AddListener(() =>
         {
+            if (currentMoney < cost || currentListCards.Contains(code))
+            {
+                Destroy(pnlConfirmBuyCard.gameObject);
+                return;
+            }
             currentMoney -= cost;
 
             Utils.saveDataFile(SaveGameConstants.SAVE_GAME_1_MONEY, "-" + cost.ToString(), null, 0);
@@ -398,6 +403,10 @@ public class Shop : MonoBehaviour
         pnlBuyCard.GetComponent<Transform>().Find("imgCurrentSale").Find("txtAttack").GetComponent<Text>().text = card.attack.ToString();
         pnlBuyCard.GetComponent<Transform>().Find("imgCurrentSale").Find("txtLife").GetComponent<Text>().text = card.life.ToString();
         pnlBuyCard.GetComponent<Transform>().Find("imgCurrentSale").Find("imgType").GetComponent<Image>().sprite = card.cardAttribute.spriteBase;
+        foreach (Transform pnlWeight in pnlBuyCard.GetComponent<Transform>().Find("imgCurrentSale").Find("pnlWeight"))
+        {
+            pnlWeight.gameObject.SetActive(false);
+        }
         for (int i = 1; i <= card.weight; ++i)
         {
             pnlBuyCard.GetComponent<Transform>().Find("imgCurrentSale").Find("pnlWeight").GetComponent<Transform>().Find("pnlWeight" + i).gameObject.SetActive(true);
