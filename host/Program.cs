@@ -54,7 +54,7 @@ public static class Program
             case "click":
                 string[] at = rest.Split(' ');
                 GameObject target = at[0] == "-" ? null : Object(at[0]);
-                Vector3 point = at.Length >= 3 ? new Vector3(Number(at[1]), Number(at[2]), 0) : Object(at[0]).transform.position;
+                Vector3 point = at.Length >= 3 ? new Vector3(Number(at[1]), Number(at[2]), 0) : target != null ? target.transform.position : throw new ArgumentException("click - needs a screen point: click - X Y");
                 Host.Click(target, point);
                 return "";
             case "hold":

@@ -638,7 +638,6 @@ public static class Utils
                 using (StreamWriter streamWriter = new StreamWriter(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
                 {
                     streamWriter.Write(encrypted);
-                    streamWriter.Close();
                 }
             }
             catch (Exception e)
