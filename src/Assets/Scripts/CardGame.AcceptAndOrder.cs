@@ -7,7 +7,6 @@ public partial class CardGame : MonoBehaviour
 {
     private void confirmItem(int index, Item item)
     {
-        var iLocal = index;
         changeCardGamePhase(CardGamePhase.selectTarget);
         Destroy(pnlCharacterSkills);
         selectAllies = true;
@@ -48,7 +47,7 @@ public partial class CardGame : MonoBehaviour
             pnlConfirmItem.GetComponent<Transform>().Find("iconItem").gameObject.GetComponent<Image>().sprite =
                 item.sprite;
             pnlConfirmItem.GetComponent<Transform>().Find("btnAcceptItem").gameObject.GetComponent<Button>().onClick
-                .AddListener(() => { StartCoroutine(acceptItem(iLocal, item)); });
+                .AddListener(() => { StartCoroutine(acceptItem(index, item)); });
             pnlConfirmItem.GetComponent<Transform>().Find("btnCancelItem").gameObject.GetComponent<Button>().onClick
                 .AddListener(
                     () =>
@@ -56,7 +55,7 @@ public partial class CardGame : MonoBehaviour
                         gamePhase = CardGamePhase.selectSkill;
                         Debug.Log("PHASE: SELECT SKILL");
                         Destroy(pnlConfirmItem);
-                        selectSkillPlayer(iLocal);
+                        selectSkillPlayer(index);
                     });
         }
     }
@@ -123,7 +122,7 @@ public partial class CardGame : MonoBehaviour
                 var restHeal = 0;
                 if (item.recover_life > 0)
                 {
-                    restHeal = (int) (cardEntity.getMaxLife() * ((float) item.recover_life / 100d));
+                    restHeal = (int) (cardEntity.getMaxLife() * (item.recover_life / 100d));
                     cardEntity.heal(restHeal);
                     changeBarLife(codeTarget);
                 }
@@ -131,7 +130,7 @@ public partial class CardGame : MonoBehaviour
                 var restEnergy = 0;
                 if (item.recover_energy > 0)
                 {
-                    restEnergy = (int) (cardEntity.getMaxEnergy() * ((float) item.recover_energy / 100d));
+                    restEnergy = (int) (cardEntity.getMaxEnergy() * (item.recover_energy / 100d));
                     cardEntity.recoverEnergy(restEnergy);
                     changeBarEnergy(codeTarget);
                 }

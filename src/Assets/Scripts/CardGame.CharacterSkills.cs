@@ -17,7 +17,7 @@ public partial class CardGame : MonoBehaviour
         pnlCharacterSkills.GetComponent<RectTransform>().Find("btnBasicAttack").gameObject.SetActive(true);
 
 
-        GameObject preListItems = Resources.Load<GameObject>("prefabs/CardGame/pnlSkill") as GameObject;
+        GameObject preListItems = Resources.Load<GameObject>("prefabs/CardGame/pnlSkill");
         GameObject preListItemsContent = pnlCharacterSkills.GetComponent<RectTransform>().Find("pnlSkills").gameObject.GetComponent<RectTransform>().Find("pnlSkillsViewport").gameObject.GetComponent<RectTransform>().Find("pnlSkillsContent").gameObject;
         string symbolUnknown = "??";
         string nameUnknown = "?????";
@@ -96,7 +96,7 @@ public partial class CardGame : MonoBehaviour
         pnlCharacterSkills.GetComponent<RectTransform>().Find("btnBasicAttack").gameObject.SetActive(false);
 
 
-        GameObject preListItems = Resources.Load<GameObject>("prefabs/Inventory/pnlInventoryItem") as GameObject;
+        GameObject preListItems = Resources.Load<GameObject>("prefabs/Inventory/pnlInventoryItem");
         GameObject preListItemsContent = pnlCharacterSkills.GetComponent<RectTransform>().Find("pnlItems").gameObject.GetComponent<RectTransform>().Find("listItemsViewport").gameObject.GetComponent<RectTransform>().Find("listItemsContent").gameObject;
 
         foreach (RectTransform child in preListItemsContent.transform)
@@ -255,7 +255,7 @@ public partial class CardGame : MonoBehaviour
         if (pnlCharacterSkills != null)
         {
             GameObject preListItemsContent = pnlCharacterSkills.GetComponent<RectTransform>().Find("pnlSkills").gameObject.GetComponent<RectTransform>().Find("pnlSkillsViewport").gameObject.GetComponent<RectTransform>().Find("pnlSkillsContent").gameObject;
-            GameObject preListItems = Resources.Load<GameObject>("prefabs/CardGame/pnlSkill") as GameObject;
+            GameObject preListItems = Resources.Load<GameObject>("prefabs/CardGame/pnlSkill");
             string symbolUnknown = "??";
             string nameUnknown = "?????";
 
@@ -370,8 +370,6 @@ public partial class CardGame : MonoBehaviour
 
     private void confirmSkill(int index, CardSkill cardSkill, CardEntity cardEntity)
     {
-        int cardIndex = index;
-
         changeCardGamePhase(CardGamePhase.selectTarget);
 
         Destroy(pnlCharacterSkills);
@@ -427,7 +425,7 @@ public partial class CardGame : MonoBehaviour
         deselectAllies();
 
         Transform posPanel = cnvCardGame.transform.Find("pointCreationBottom").transform;
-        GameObject panelModel = Resources.Load<GameObject>("prefabs/CardGame/pnlConfirmSkill") as GameObject;
+        GameObject panelModel = Resources.Load<GameObject>("prefabs/CardGame/pnlConfirmSkill");
         pnlConfirmSkill = Instantiate(panelModel, posPanel.position, Quaternion.identity);
         pnlConfirmSkill.transform.SetParent(cnvCardGame.transform, true);
         pnlConfirmSkill.transform.localScale = new Vector3(1, 1, 1);
@@ -456,14 +454,14 @@ public partial class CardGame : MonoBehaviour
 
         pnlConfirmSkill.GetComponent<RectTransform>().Find("btnAcceptSkill").gameObject.GetComponent<Button>().onClick.AddListener(() =>
         {
-            acceptSkill(cardIndex, cardSkill);
+            acceptSkill(index, cardSkill);
         });
         pnlConfirmSkill.GetComponent<RectTransform>().Find("btnCancelSkill").gameObject.GetComponent<Button>().onClick.AddListener(() =>
         {
             gamePhase = CardGamePhase.selectSkill;
             Debug.Log("PHASE: SELECT SKILL");
             Destroy(pnlConfirmSkill);
-            selectSkillPlayer(cardIndex);
+            selectSkillPlayer(index);
         });
     }
 }

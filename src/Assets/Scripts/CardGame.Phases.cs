@@ -346,22 +346,21 @@ public partial class CardGame : MonoBehaviour
 
                 for (int i = 0; i < listCardsEnemy.Count; i++)
                 {
-                    int iLocal = i;
                     if (cardRemote1 == null)
                     {
-                        cardRemote1 = listCardsEnemy[iLocal];
+                        cardRemote1 = listCardsEnemy[i];
                         selectEnemyCard(1, cardRemote1);
                     }
                     else
                     if (cardRemote2 == null)
                     {
-                        cardRemote2 = listCardsEnemy[iLocal];
+                        cardRemote2 = listCardsEnemy[i];
                         selectEnemyCard(2, cardRemote2);
                     }
                     else
                     if (cardRemote3 == null)
                     {
-                        cardRemote3 = listCardsEnemy[iLocal];
+                        cardRemote3 = listCardsEnemy[i];
                         selectEnemyCard(3, cardRemote3);
                         break;
                     }

@@ -113,7 +113,7 @@ public partial class CardGame : MonoBehaviour{
             Destroy(cnvCardGame.transform.Find("pnlSettings(Clone)").gameObject);
         }
 
-        this.pnlSettings = (GameObject)Instantiate((GameObject)pnlSettingsPrefab, cnvCardGame.transform.position, Quaternion.identity);
+        this.pnlSettings = Instantiate(pnlSettingsPrefab, cnvCardGame.transform.position, Quaternion.identity);
         this.pnlSettings.transform.SetParent(cnvCardGame.transform, true);
         this.pnlSettings.transform.localScale = new Vector3(1, 1, 1);
 
@@ -241,7 +241,7 @@ public partial class CardGame : MonoBehaviour{
 
         SaveGameEntity.SaveGameData saveGameData = Utils.loadDataFile();  // carrega saveGame
 
-        this.player = new global::Player();
+        this.player = new Player();
         this.player.fullName = saveGameData.SAVE_GAME_0_NAME;
         this.player.money = Int32.Parse(saveGameData.SAVE_GAME_1_MONEY);
         this.player.energy = 10;
@@ -369,7 +369,7 @@ public partial class CardGame : MonoBehaviour{
             float xPos = UnityEngine.Random.Range(minPos, maxPos);
             float zPos = UnityEngine.Random.Range(minPos, maxPos);
             
-            GameObject pnlFieldDetail = (GameObject)Instantiate((GameObject)pnlFieldDetailPrefab, this.bgFloor.transform.position, Quaternion.identity);
+            GameObject pnlFieldDetail = Instantiate(pnlFieldDetailPrefab, this.bgFloor.transform.position, Quaternion.identity);
             pnlFieldDetail.GetComponent<SpriteRenderer>().sprite = spriteF;
             pnlFieldDetail.transform.SetParent(this.bgFloor.transform);
             pnlFieldDetail.transform.localPosition = new Vector3(xPos, 0, zPos);
@@ -396,13 +396,13 @@ public partial class CardGame : MonoBehaviour{
             int totalDetails = 10;
             
             Sprite spriteF = cardEffect.sprite;
-            GameObject pnlFieldDetailPrefab = (GameObject)Resources.Load("prefabs/CardGame/pnlFieldDetail") as GameObject;
+            GameObject pnlFieldDetailPrefab = Resources.Load("prefabs/CardGame/pnlFieldDetail") as GameObject;
 
             for(int i = 0; i < totalDetails; i++){
                 float xPos = UnityEngine.Random.Range(minPos, maxPos);
                 float zPos = UnityEngine.Random.Range(minPos, maxPos);
 
-                GameObject pnlFieldDetail = (GameObject)Instantiate((GameObject)pnlFieldDetailPrefab, this.bgFloor.transform.position, Quaternion.identity);
+                GameObject pnlFieldDetail = Instantiate(pnlFieldDetailPrefab, this.bgFloor.transform.position, Quaternion.identity);
                 pnlFieldDetail.GetComponent<SpriteRenderer>().sprite = spriteF;
                 pnlFieldDetail.transform.SetParent(this.bgFloor.transform);
                 pnlFieldDetail.transform.localPosition = new Vector3(xPos, 0, zPos);
@@ -565,7 +565,7 @@ public partial class CardGame : MonoBehaviour{
                 this.selectEnemy1 = false;
             }else if(contSelected < this.contMaxEnemyTargets){
                 GameObject pointCreation = this.cubeCardEnemy1.transform.Find("pointCreation").gameObject;
-                GameObject pnlEnemyArrow = (GameObject)Instantiate((GameObject)pnlEnemyArrowPrefab, pointCreation.transform.position, Quaternion.identity);
+                GameObject pnlEnemyArrow = Instantiate(pnlEnemyArrowPrefab, pointCreation.transform.position, Quaternion.identity);
                 pnlEnemyArrow.transform.SetParent(pointCreation.transform, true);
                 pnlEnemyArrow.transform.transform.Translate(0, 1, 0, Space.World);
                 this.selectEnemy1 = true;
@@ -579,7 +579,7 @@ public partial class CardGame : MonoBehaviour{
                 this.selectEnemy2 = false;
             }else if(contSelected < this.contMaxEnemyTargets){
                 GameObject pointCreation = this.cubeCardEnemy2.transform.Find("pointCreation").gameObject;
-                GameObject pnlEnemyArrow = (GameObject)Instantiate((GameObject)pnlEnemyArrowPrefab, pointCreation.transform.position, Quaternion.identity);
+                GameObject pnlEnemyArrow = Instantiate(pnlEnemyArrowPrefab, pointCreation.transform.position, Quaternion.identity);
                 pnlEnemyArrow.transform.SetParent(pointCreation.transform, true);
                 pnlEnemyArrow.transform.transform.Translate(0, 1, 0, Space.World);
                 this.selectEnemy2 = true;
@@ -593,7 +593,7 @@ public partial class CardGame : MonoBehaviour{
                 this.selectEnemy3 = false;
             }else if(contSelected < this.contMaxEnemyTargets){
                 GameObject pointCreation = this.cubeCardEnemy3.transform.Find("pointCreation").gameObject;
-                GameObject pnlEnemyArrow = (GameObject)Instantiate((GameObject)pnlEnemyArrowPrefab, pointCreation.transform.position, Quaternion.identity);
+                GameObject pnlEnemyArrow = Instantiate(pnlEnemyArrowPrefab, pointCreation.transform.position, Quaternion.identity);
                 pnlEnemyArrow.transform.SetParent(pointCreation.transform, true);
                 pnlEnemyArrow.transform.transform.Translate(0, 1, 0, Space.World);
                 this.selectEnemy3 = true;

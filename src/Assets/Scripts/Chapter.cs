@@ -61,8 +61,7 @@ public class Chapter : ScriptableObject
     {
         Debug.Log("battle result");
 
-        int result = 0;
-        result = (int)((float)currentPoints/(float)countMaxPoints * 5f);
+        int result = (int)((float)currentPoints/countMaxPoints * 5f);
         this.completionRate = result;
         
         Debug.Log(currentPoints);

@@ -674,8 +674,7 @@ public class MainVn : MonoBehaviour
     {
         bool response = false;
         GameObject pnlConfirmBetPrefab = Resources.Load("prefabs/Shop/pnlConfirmMessage") as GameObject;
-        GameObject pnlConfirmChangeScene = null;
-        pnlConfirmChangeScene = Instantiate(pnlConfirmBetPrefab, cnvVn.transform.position, Quaternion.identity);
+        GameObject pnlConfirmChangeScene = Instantiate(pnlConfirmBetPrefab, cnvVn.transform.position, Quaternion.identity);
         pnlConfirmChangeScene.transform.SetParent(cnvVn.transform, true);
         pnlConfirmChangeScene.transform.localScale = new Vector3(1f, 1f, 1f);
         Transform lblMessageShop = pnlConfirmChangeScene.transform.Find("lblHeader");
@@ -701,8 +700,7 @@ public class MainVn : MonoBehaviour
     {
         bool response = false;
         GameObject pnlConfirmBetPrefab = Resources.Load("prefabs/Shop/pnlConfirmMessage") as GameObject;
-        GameObject pnlConfirmChangeScene = null;
-        pnlConfirmChangeScene = Instantiate(pnlConfirmBetPrefab, cnvVn.transform.position, Quaternion.identity);
+        GameObject pnlConfirmChangeScene = Instantiate(pnlConfirmBetPrefab, cnvVn.transform.position, Quaternion.identity);
         pnlConfirmChangeScene.transform.SetParent(cnvVn.transform, true);
         pnlConfirmChangeScene.transform.localScale = new Vector3(1f, 1f, 1f);
         Transform lblMessageShop = pnlConfirmChangeScene.transform.Find("lblHeader");
@@ -1164,14 +1162,13 @@ public class MainVn : MonoBehaviour
             showCharacterStars(1, character.rarity);
 
 
-            Character characterLocal = character;
             Transform btnAttack = spriteP1.GetComponent<Transform>().Find("btnAttack");
             GameObject btnAttackLocal = btnAttack.gameObject;
             btnAttackLocal.SetActive(inFreeArea);
             Button btnAtackHandle = btnAttackLocal.GetComponent<Button>();
             btnAtackHandle.onClick.AddListener(() =>
             {
-                enterCardBattle(characterLocal);
+                enterCardBattle(character);
             });
 
 
@@ -1179,7 +1176,7 @@ public class MainVn : MonoBehaviour
             btnShowDetail.gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             btnShowDetail.gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
-                showMessage(characterLocal);
+                showMessage(character);
             });
         } else if (index == 2)
         {
@@ -1196,7 +1193,6 @@ public class MainVn : MonoBehaviour
             showCharacterStars(2, character.rarity);
 
 
-            Character characterLocal = character;
             Transform btnAttack = spriteP2.GetComponent<Transform>().Find("btnAttack");
 
             GameObject btnAttackLocal = btnAttack.gameObject;
@@ -1205,7 +1201,7 @@ public class MainVn : MonoBehaviour
             Button btnAtackHandle = btnAttackLocal.GetComponent<Button>();
             btnAtackHandle.onClick.AddListener(() =>
             {
-                enterCardBattle(characterLocal);
+                enterCardBattle(character);
             });
 
 
@@ -1213,7 +1209,7 @@ public class MainVn : MonoBehaviour
             btnShowDetail.gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             btnShowDetail.gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
-                showMessage(characterLocal);
+                showMessage(character);
             });
         } else if (index == 3)
         {
@@ -1229,7 +1225,6 @@ public class MainVn : MonoBehaviour
             txtP3Lv.gameObject.GetComponent<Text>().text = character.level.ToString();
             showCharacterStars(3, character.rarity);
 
-            Character characterLocal = character;
             Transform btnAttack = spriteP3.GetComponent<Transform>().Find("btnAttack");
             GameObject btnAttackLocal = btnAttack.gameObject;
             btnAttackLocal.SetActive(inFreeArea);
@@ -1238,13 +1233,13 @@ public class MainVn : MonoBehaviour
             Button btnAtackHandle = btnAttackLocal.GetComponent<Button>();
             btnAtackHandle.onClick.AddListener(() =>
             {
-                enterCardBattle(characterLocal);
+                enterCardBattle(character);
             });
             Transform btnShowDetail = spriteP3.GetComponent<Transform>().Find("imgP3");
             btnShowDetail.gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             btnShowDetail.gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
-                showMessage(characterLocal);
+                showMessage(character);
             });
         }
     }
@@ -1343,7 +1338,7 @@ public class MainVn : MonoBehaviour
         }
         else
         {
-            float winPerc = ((float)character.win / ((float)character.win + (float)character.lose));
+            float winPerc = ((float)character.win / (character.win + character.lose));
             winPerc = winPerc * 100;
             Transform lblWinQuantity = pnlMessage.transform.Find("lblWinQuantity");
             lblWinQuantity.gameObject.GetComponent<Text>().text = character.win.ToString();
@@ -1351,7 +1346,7 @@ public class MainVn : MonoBehaviour
             Transform lblWinPerc = pnlMessage.transform.Find("lblWinPerc");
             lblWinPerc.gameObject.GetComponent<Text>().text = winPerc.ToString() + " % ";
 
-            float lostPerc = ((float)character.lose / ((float)character.win + (float)character.lose));
+            float lostPerc = ((float)character.lose / (character.win + character.lose));
             lostPerc = lostPerc * 100;
             Transform lblLoseQuantity = pnlMessage.transform.Find("lblLoseQuantity");
             lblLoseQuantity.gameObject.GetComponent<Text>().text = character.lose.ToString();

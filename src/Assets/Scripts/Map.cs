@@ -228,8 +228,7 @@ public class Map : MonoBehaviour
     private void messageBuyCard(string message)
     {
         GameObject PrefabMessage = Resources.Load("prefabs/Shop/pnlMessage") as GameObject;
-        GameObject pnlMessageBuyCard = null;
-        pnlMessageBuyCard = Instantiate(PrefabMessage, canvasMap.transform.position, Quaternion.identity);
+        GameObject pnlMessageBuyCard = Instantiate(PrefabMessage, canvasMap.transform.position, Quaternion.identity);
         pnlMessageBuyCard.transform.SetParent(canvasMap.transform, true);
         pnlMessageBuyCard.transform.localScale = new Vector3(1, 1, 1);
         pnlMessageBuyCard.transform.Find("lblDetails").GetComponent<Text>().text = message;
@@ -742,8 +741,7 @@ public class Map : MonoBehaviour
     private void confirmSellCard(Card card)
     {
         GameObject confirmMessage = Resources.Load("prefabs/Inventory/pnlConfirmMessage") as GameObject;
-        GameObject pnlConfirmDeleteData = null;
-        pnlConfirmDeleteData = Instantiate(confirmMessage, canvasMap.transform.position, Quaternion.identity);
+        GameObject pnlConfirmDeleteData = Instantiate(confirmMessage, canvasMap.transform.position, Quaternion.identity);
         pnlConfirmDeleteData.transform.SetParent(canvasMap.transform, true);
         pnlConfirmDeleteData.transform.localScale = new Vector3(1, 1, 1);
 

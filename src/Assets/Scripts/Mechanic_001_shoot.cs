@@ -49,10 +49,8 @@ public class Mechanic_001_shoot : MonoBehaviour
                 Vector3 convert_mouse_position_to_canvas = transform.parent.GetComponent<Canvas>().WorldToCanvasPosition(Input.mousePosition);
 
 
-                Ray clickPoint = new Ray();
-                clickPoint = Camera.main.ScreenPointToRay(Input.mousePosition);
-                RaycastHit2D hitClick;
-                hitClick = Physics2D.Raycast(clickPoint.origin, clickPoint.direction, Mathf.Infinity);
+                Ray clickPoint = Camera.main.ScreenPointToRay(Input.mousePosition);
+                RaycastHit2D hitClick = Physics2D.Raycast(clickPoint.origin, clickPoint.direction, Mathf.Infinity);
                 
 
                 

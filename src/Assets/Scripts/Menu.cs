@@ -32,8 +32,7 @@ public class Menu : MonoBehaviour
     void confirmDeleteData()
     {
         GameObject pnlControlsO = Resources.Load("prefabs/Shop/pnlConfirmMessage") as GameObject;
-        GameObject pnlConfirmDeleteData = null;
-        pnlConfirmDeleteData = Instantiate(pnlControlsO, cnv.transform.position, Quaternion.identity);
+        GameObject pnlConfirmDeleteData = Instantiate(pnlControlsO, cnv.transform.position, Quaternion.identity);
         pnlConfirmDeleteData.transform.SetParent(cnv.transform, true);
         pnlConfirmDeleteData.transform.localScale = new Vector3(1, 1, 1);
         pnlConfirmDeleteData.transform.Find("lblHeader").GetComponent<Text>().text = "Borrar datos?";

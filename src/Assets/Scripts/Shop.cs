@@ -331,8 +331,7 @@ public class Shop : MonoBehaviour
     private void confirmBuyCard(int cost, string code)
     {
         GameObject pnlMessage_obj = (GameObject)Resources.Load("prefabs/Shop/pnlConfirmMessage");
-        GameObject pnlConfirmBuyCard = null;
-        pnlConfirmBuyCard = Instantiate(pnlMessage_obj, cnvShop.transform.position, Quaternion.identity);
+        GameObject pnlConfirmBuyCard = Instantiate(pnlMessage_obj, cnvShop.transform.position, Quaternion.identity);
         pnlConfirmBuyCard.transform.SetParent(cnvShop.transform, true);
         pnlConfirmBuyCard.transform.localScale = new Vector3(1, 1, 1);
 
@@ -368,8 +367,7 @@ public class Shop : MonoBehaviour
     private void messageBuyCard(string message)
     {
         GameObject pnlMessage_obj = (GameObject)Resources.Load("prefabs/Shop/pnlMessage");
-        GameObject pnlMessageBuyCard = null;
-        pnlMessageBuyCard = Instantiate(pnlMessage_obj, cnvShop.transform.position, Quaternion.identity);
+        GameObject pnlMessageBuyCard = Instantiate(pnlMessage_obj, cnvShop.transform.position, Quaternion.identity);
         pnlMessageBuyCard.transform.SetParent(cnvShop.transform, true);
         pnlMessageBuyCard.transform.localScale = new Vector3(1, 1, 1);
 

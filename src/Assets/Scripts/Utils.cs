@@ -119,10 +119,7 @@ public static class Utils
 
 
         //cambiar sprite
-        Sprite skillSprite = null;
-        skillSprite = sprite;
-
-        skillPresentationGameObject.transform.Find("spriteSkill").GetComponent<SpriteRenderer>().sprite = skillSprite;
+        skillPresentationGameObject.transform.Find("spriteSkill").GetComponent<SpriteRenderer>().sprite = sprite;
         if (skillPresentation.applyTintSprite)
         {
             skillPresentationGameObject.transform.Find("spriteSkill").GetComponent<SpriteRenderer>().color = attributeColor;
@@ -243,7 +240,7 @@ public static class Utils
     //INVENTORY/////////////////////////////////////////////////////////////////
     public static void addCardInventory(Card newCard)
     {
-        saveDataFile(global::SaveGameConstants.SAVE_GAME_2_CARDS, newCard.code);
+        saveDataFile(SaveGameConstants.SAVE_GAME_2_CARDS, newCard.code);
         if (PlayerPrefs.HasKey("player_cards"))
         {
             List<string> cardsCodelist = JsonUtility.FromJson<ListCodes>(PlayerPrefs.GetString("player_cards")).codes;
@@ -275,7 +272,7 @@ public static class Utils
 
     public static void addItemInventory(Item newItem)
     {
-        saveDataFile(global::SaveGameConstants.SAVE_GAME_3_ITEMS, newItem.code, null, 1);
+        saveDataFile(SaveGameConstants.SAVE_GAME_3_ITEMS, newItem.code, null, 1);
         if (PlayerPrefs.HasKey("player_inventory"))
         {
             List<string> itemsCodelist = JsonUtility.FromJson<ListCodes>(PlayerPrefs.GetString("player_inventory")).codes;
@@ -359,17 +356,6 @@ public static class Utils
     }
 
 
-    public enum SaveGameConstants
-    {
-        SAVE_GAME_0_NAME,
-        SAVE_GAME_1_MONEY,
-        SAVE_GAME_2_CARDS,
-        SAVE_GAME_3_ITEMS,
-        SAVE_GAME_4_RECORD,
-        SAVE_GAME_5_COMPLETION,
-        SAVE_GAME_6_CURRENT_CHAPTER
-    }
-
     public static string SAVE_GAME_0_NAME = "";
     public static string SAVE_GAME_1_MONEY = "0";
     public static List<string> SAVE_GAME_2_CARDS = new List<string>();
@@ -378,7 +364,7 @@ public static class Utils
     public static List<SaveGameEntity.ChapterData> SAVE_GAME_5_COMPLETION = new List<SaveGameEntity.ChapterData>();
     public static int SAVE_GAME_6_CURRENT_CHAPTER = 0;
 
-    public static void saveDataFile(global::SaveGameConstants code, string value, object serialized = null, int quantity = 0)
+    public static void saveDataFile(SaveGameConstants code, string value, object serialized = null, int quantity = 0)
     {
         string directorySaveData = "saveData";
         Debug.Log("Code " + code);
@@ -412,7 +398,7 @@ public static class Utils
             Directory.CreateDirectory(Application.persistentDataPath + "\\" + directorySaveData);
         }
 
-        switch ((SaveGameConstants)code)
+        switch (code)
         {
             case SaveGameConstants.SAVE_GAME_0_NAME:
                 SAVE_GAME_0_NAME = value != null ? value : ""; break;
@@ -1112,7 +1098,7 @@ public static class Utils
 
                 Debug.Log("jsono " + JsonUtility.ToJson(chapterDataTemp));
 
-                saveDataFile(global::SaveGameConstants.SAVE_GAME_5_COMPLETION, chapterDataTemp.code, chapterDataTemp);
+                saveDataFile(SaveGameConstants.SAVE_GAME_5_COMPLETION, chapterDataTemp.code, chapterDataTemp);
             }
         }
     }
