@@ -582,11 +582,11 @@ public partial class CardGame : MonoBehaviour
 
         if (cardEntityE1 != null && !cardEntityE1.isDead())
         {
-            var arrowGreenP4 =
+            var arrowGreenE1 =
                 cubeCardEnemy1.transform.Find("pointCreation").gameObject.transform.Find("pnlCharacterStatus(Clone)");
-            if (arrowGreenP4 != null)
+            if (arrowGreenE1 != null)
             {
-                var pnlCharacterStatus = arrowGreenP4.gameObject;
+                var pnlCharacterStatus = arrowGreenE1.gameObject;
                 pnlCharacterStatus.GetComponent<Transform>().Find("iconArrowGreen").gameObject.SetActive(true);
                 pnlCharacterStatus.GetComponent<Transform>().Find("txtOrder").gameObject.SetActive(true);
                 count++;
@@ -602,11 +602,11 @@ public partial class CardGame : MonoBehaviour
 
         if (cardEntityE2 != null && !cardEntityE2.isDead())
         {
-            var arrowGreenP5 =
+            var arrowGreenE2 =
                 cubeCardEnemy2.transform.Find("pointCreation").gameObject.transform.Find("pnlCharacterStatus(Clone)");
-            if (arrowGreenP5 != null)
+            if (arrowGreenE2 != null)
             {
-                var pnlCharacterStatus = arrowGreenP5.gameObject;
+                var pnlCharacterStatus = arrowGreenE2.gameObject;
                 pnlCharacterStatus.GetComponent<Transform>().Find("iconArrowGreen").gameObject.SetActive(true);
                 pnlCharacterStatus.GetComponent<Transform>().Find("txtOrder").gameObject.SetActive(true);
                 count++;
@@ -622,11 +622,11 @@ public partial class CardGame : MonoBehaviour
 
         if (cardEntityE3 != null && !cardEntityE3.isDead())
         {
-            var arrowGreenP6 =
+            var arrowGreenE3 =
                 cubeCardEnemy3.transform.Find("pointCreation").gameObject.transform.Find("pnlCharacterStatus(Clone)");
-            if (arrowGreenP6 != null)
+            if (arrowGreenE3 != null)
             {
-                var pnlCharacterStatus = arrowGreenP6.gameObject;
+                var pnlCharacterStatus = arrowGreenE3.gameObject;
                 pnlCharacterStatus.GetComponent<Transform>().Find("iconArrowGreen").gameObject.SetActive(true);
                 pnlCharacterStatus.GetComponent<Transform>().Find("txtOrder").gameObject.SetActive(true);
                 count++;

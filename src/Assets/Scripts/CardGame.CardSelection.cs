@@ -285,11 +285,11 @@ public partial class CardGame : MonoBehaviour
             }
             cardEntityP2 = new CardEntity();
             cardEntityP2.Init(cardSelected, "p2");
-            GameObject pnlP1 = pnlSetPhase.GetComponent<Transform>().Find("imgPlayerCard2").gameObject;
+            GameObject pnlP2 = pnlSetPhase.GetComponent<Transform>().Find("imgPlayerCard2").gameObject;
 
 
-            GameObject cardInst = Instantiate(pnlCardPrefab, pnlP1.transform.position, Quaternion.identity);
-            cardInst.transform.SetParent(pnlP1.transform, true);
+            GameObject cardInst = Instantiate(pnlCardPrefab, pnlP2.transform.position, Quaternion.identity);
+            cardInst.transform.SetParent(pnlP2.transform, true);
             cardInst.transform.localScale = new Vector3(1f, 1f, 1f);
 
             cardInst.GetComponent<Transform>().Find("txtNumber").gameObject.GetComponent<Text>().text = cardSelected.code;
@@ -325,11 +325,11 @@ public partial class CardGame : MonoBehaviour
             }
             cardEntityP3 = new CardEntity();
             cardEntityP3.Init(cardSelected, "p3");
-            GameObject pnlP1 = pnlSetPhase.GetComponent<Transform>().Find("imgPlayerCard3").gameObject;
+            GameObject pnlP3 = pnlSetPhase.GetComponent<Transform>().Find("imgPlayerCard3").gameObject;
 
 
-            GameObject cardInst = Instantiate(pnlCardPrefab, pnlP1.transform.position, Quaternion.identity);
-            cardInst.transform.SetParent(pnlP1.transform, true);
+            GameObject cardInst = Instantiate(pnlCardPrefab, pnlP3.transform.position, Quaternion.identity);
+            cardInst.transform.SetParent(pnlP3.transform, true);
             cardInst.transform.localScale = new Vector3(1f, 1f, 1f);
 
             cardInst.GetComponent<Transform>().Find("txtNumber").gameObject.GetComponent<Text>().text = cardSelected.code;

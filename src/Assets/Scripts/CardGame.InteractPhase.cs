@@ -83,10 +83,10 @@ public partial class CardGame : MonoBehaviour
 
             if (cubeCardEnemyChild3 != null)
             {
-                GameObject cubeCardPlayerChildGrandChild3 = cubeCardEnemyChild3.gameObject;
+                GameObject cubeCardEnemyChildGrandChild3 = cubeCardEnemyChild3.gameObject;
 
-                cubeCardPlayerChildGrandChild3.GetComponent<Transform>().Find("iconArrowGreen").gameObject.SetActive(false);
-                cubeCardPlayerChildGrandChild3.GetComponent<Transform>().Find("txtOrder").gameObject.SetActive(false);
+                cubeCardEnemyChildGrandChild3.GetComponent<Transform>().Find("iconArrowGreen").gameObject.SetActive(false);
+                cubeCardEnemyChildGrandChild3.GetComponent<Transform>().Find("txtOrder").gameObject.SetActive(false);
             }
         }
     }

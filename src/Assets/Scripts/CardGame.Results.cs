@@ -34,10 +34,10 @@ public partial class CardGame : MonoBehaviour
     {
         if(code == "p1" || code == "p2" || code=="p3")
         {
-            GameObject cube_prefab = Resources.Load("prefabs/CardGame/pnlApplySkill") as GameObject;
-            GameObject myCanvas = cnvCardGame.GetComponent<Transform>().Find("pointCreationLeft").gameObject;
-            pnlApplySkill = Instantiate(cube_prefab, myCanvas.transform.position, Quaternion.identity);
-            pnlApplySkill.transform.SetParent(myCanvas.transform);
+            GameObject pnlApplySkillPrefab = Resources.Load("prefabs/CardGame/pnlApplySkill") as GameObject;
+            GameObject pointCreation = cnvCardGame.GetComponent<Transform>().Find("pointCreationLeft").gameObject;
+            pnlApplySkill = Instantiate(pnlApplySkillPrefab, pointCreation.transform.position, Quaternion.identity);
+            pnlApplySkill.transform.SetParent(pointCreation.transform);
             pnlApplySkill.transform.localScale = new Vector3(1f,1f, 1f);
             pnlApplySkill.transform.Find("txtResult").GetComponent<Text>().text = skillResult;
             pnlApplySkill.transform.Find("txtResultEffect").GetComponent<Text>().text = skillResultEffect;
@@ -57,11 +57,11 @@ public partial class CardGame : MonoBehaviour
         }
         else if (code == "e1" || code == "e2" || code == "e3")
         {
-            GameObject cube_prefab = Resources.Load("prefabs/CardGame/pnlApplySkill") as GameObject;
-            GameObject myCanvas = cnvCardGame.GetComponent<Transform>().Find("pointCreationRight").gameObject;
-            pnlApplySkill = Instantiate(cube_prefab, myCanvas.transform.position, Quaternion.identity);
+            GameObject pnlApplySkillPrefab = Resources.Load("prefabs/CardGame/pnlApplySkill") as GameObject;
+            GameObject pointCreation = cnvCardGame.GetComponent<Transform>().Find("pointCreationRight").gameObject;
+            pnlApplySkill = Instantiate(pnlApplySkillPrefab, pointCreation.transform.position, Quaternion.identity);
             
-            pnlApplySkill.transform.SetParent(myCanvas.transform);
+            pnlApplySkill.transform.SetParent(pointCreation.transform);
             pnlApplySkill.transform.localScale = new Vector3(1f,1f, 1f);
 
             pnlApplySkill.transform.Find("txtResult").GetComponent<Text>().text = skillResult;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 public partial class CardGame : MonoBehaviour
 {
-	private void selectSkillPlayer(int index) // p1
+	private void selectSkillPlayer(int index)
 	{
 		deselectEnemies();
 		

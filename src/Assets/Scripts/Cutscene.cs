@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-//Cutscene.cs
-
 public class Cutscene 
 {
    
