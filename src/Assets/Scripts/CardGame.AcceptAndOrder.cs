@@ -37,27 +37,25 @@ public partial class CardGame : MonoBehaviour
                 break;
         }
 
-        {
-            pnlConfirmItem.GetComponent<Transform>().Find("txtItemName").gameObject.GetComponent<Text>().text =
-                item.name;
-            pnlConfirmItem.GetComponent<Transform>().Find("txtItemType").gameObject.GetComponent<Text>().text =
-                itemType;
-            pnlConfirmItem.GetComponent<Transform>().Find("txtSkillDetails").gameObject.GetComponent<Text>().text =
-                item.description;
-            pnlConfirmItem.GetComponent<Transform>().Find("iconItem").gameObject.GetComponent<Image>().sprite =
-                item.sprite;
-            pnlConfirmItem.GetComponent<Transform>().Find("btnAcceptItem").gameObject.GetComponent<Button>().onClick
-                .AddListener(() => { StartCoroutine(acceptItem(index, item)); });
-            pnlConfirmItem.GetComponent<Transform>().Find("btnCancelItem").gameObject.GetComponent<Button>().onClick
-                .AddListener(
-                    () =>
-                    {
-                        gamePhase = CardGamePhase.selectSkill;
-                        Debug.Log("PHASE: SELECT SKILL");
-                        Destroy(pnlConfirmItem);
-                        selectSkillPlayer(index);
-                    });
-        }
+        pnlConfirmItem.GetComponent<Transform>().Find("txtItemName").gameObject.GetComponent<Text>().text =
+            item.name;
+        pnlConfirmItem.GetComponent<Transform>().Find("txtItemType").gameObject.GetComponent<Text>().text =
+            itemType;
+        pnlConfirmItem.GetComponent<Transform>().Find("txtSkillDetails").gameObject.GetComponent<Text>().text =
+            item.description;
+        pnlConfirmItem.GetComponent<Transform>().Find("iconItem").gameObject.GetComponent<Image>().sprite =
+            item.sprite;
+        pnlConfirmItem.GetComponent<Transform>().Find("btnAcceptItem").gameObject.GetComponent<Button>().onClick
+            .AddListener(() => { StartCoroutine(acceptItem(index, item)); });
+        pnlConfirmItem.GetComponent<Transform>().Find("btnCancelItem").gameObject.GetComponent<Button>().onClick
+            .AddListener(
+                () =>
+                {
+                    gamePhase = CardGamePhase.selectSkill;
+                    Debug.Log("PHASE: SELECT SKILL");
+                    Destroy(pnlConfirmItem);
+                    selectSkillPlayer(index);
+                });
     }
 
     private IEnumerator acceptItem(int index, Item item)

@@ -123,11 +123,11 @@ public class MainVn : MonoBehaviour
         listItems = new List<Item>();
         // New item
         Sprite sprite1 = Resources.Load("sprites/icon_star", typeof(Sprite)) as Sprite;
-        Item item1 = new Item("i0001", "Roca 1", "Roca numero 1", 1, 10.5f, sprite1);
+        Item item1 = new Item("i0001", "Roca 1", "Roca numero 1", ItemType.IMPORTANT, 10.5f, sprite1);
 
         // New item
         Sprite sprite2 = Resources.Load("sprites/icon_e", typeof(Sprite)) as Sprite;
-        Item item2 = new Item("i0002", "Elemento", "Elemento E", 2, 23.5f, sprite2);
+        Item item2 = new Item("i0002", "Elemento", "Elemento E", ItemType.MISSION, 23.5f, sprite2);
 
         listItems.Add(item1);
         listItems.Add(item2);

@@ -98,10 +98,10 @@ public class Shop : MonoBehaviour
         //list Items
         listItems = new List<Item>();
         Sprite img_item_0001 = (Sprite)UnityEngine.Resources.Load("sprites/icon_star", typeof(Sprite));
-        Item item_0001 = new Item("i0001", "Roca 1", "Roca numero 1", 1, 10.5f, img_item_0001);
+        Item item_0001 = new Item("i0001", "Roca 1", "Roca numero 1", ItemType.IMPORTANT, 10.5f, img_item_0001);
 
         Sprite img_item_0002 = (Sprite)UnityEngine.Resources.Load("sprites/icon_e", typeof(Sprite));
-        Item item_0002 = new Item("i0002", "Elemento", "Elemento E", 2, 23.5f, img_item_0002);
+        Item item_0002 = new Item("i0002", "Elemento", "Elemento E", ItemType.MISSION, 23.5f, img_item_0002);
 
         listItems.Add(item_0001);
         listItems.Add(item_0002);
