@@ -276,9 +276,9 @@ public partial class CardGame : MonoBehaviour
                 currentPlayerWeight -= cardEntityP2.getCard().weight;
             }
 
-            int c = currentPlayerWeight + cardSelected.weight;
-            Debug.Log("ENERGIA " + c);
-            if (c > 12)
+            int totalWeight = currentPlayerWeight + cardSelected.weight;
+            Debug.Log("ENERGIA " + totalWeight);
+            if (totalWeight > 12)
             {
                 showMessage("ADVERTENCIA", "No puede seleccionar esta carta, ha sobrepasado la energia maxima.");
                 return;
@@ -316,9 +316,9 @@ public partial class CardGame : MonoBehaviour
                 currentPlayerWeight -= cardEntityP3.getCard().weight;
             }
 
-            int c = currentPlayerWeight + cardSelected.weight;
-            Debug.Log("ENERGIA " + c);
-            if (c > 12)
+            int totalWeight = currentPlayerWeight + cardSelected.weight;
+            Debug.Log("ENERGIA " + totalWeight);
+            if (totalWeight > 12)
             {
                 showMessage("ADVERTENCIA", "No puede seleccionar esta carta, ha sobrepasado la energia maxima.");
                 return;

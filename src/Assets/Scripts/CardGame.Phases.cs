@@ -408,9 +408,9 @@ public partial class CardGame : MonoBehaviour
 
     IEnumerator showTurnInitialize()
     {
-        int s = 1;
+        int firstTurn = 1;
         string txtShow = "";
-        if(s==0)
+        if(firstTurn==0)
         {
             txtShow = "2do Turno";
         }
@@ -419,7 +419,7 @@ public partial class CardGame : MonoBehaviour
             txtShow = "1er Turno";
         }
 
-        currentFirstTurn = s;
+        currentFirstTurn = firstTurn;
 
         GameObject pnlShowMessage = Resources.Load("prefabs/CardGame/pnlSetPhaseMessage") as GameObject;
         GameObject pnlMessage = Instantiate(pnlShowMessage, cnvCardGame.transform.position, Quaternion.identity);

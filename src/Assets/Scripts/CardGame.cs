@@ -322,9 +322,7 @@ public partial class CardGame : MonoBehaviour{
 
     private void loadEnemy(){  // carrega o inimigo
         String enemyCode = Utils.getSaveDataCode("currentEnemy");
-        Character c = this.searchCharacter(enemyCode);
-
-        this.enemy = c;
+        this.enemy = this.searchCharacter(enemyCode);
         this.loadCharacter(this.enemy);
     }
 
