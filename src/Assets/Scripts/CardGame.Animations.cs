@@ -196,71 +196,71 @@ public partial class CardGame: MonoBehaviour {
         if (cardSkill.type == "IN"){
             if (isAllySkill){
                 if (cardEntityP1 == null || cardEntityP2 == null || cardEntityP3 == null){
-                    CardEntity newCardEntityP1 = new CardEntity();
-                    string codeSummonP1 = "";
-                    bool bSummonP1 = true;
-                    if (cardEntityP1 == null && bSummonP1){
-                        codeSummonP1 = "p1";
-                        bSummonP1 = false;
+                    CardEntity newCardEntity = new CardEntity();
+                    string codeSummon = "";
+                    bool bSummon = true;
+                    if (cardEntityP1 == null && bSummon){
+                        codeSummon = "p1";
+                        bSummon = false;
                     }
-                    if (cardEntityP2 == null && bSummonP1){
-                        codeSummonP1 = "p2";
-                        bSummonP1 = false;
+                    if (cardEntityP2 == null && bSummon){
+                        codeSummon = "p2";
+                        bSummon = false;
                     }
-                    if (cardEntityP3 == null && bSummonP1){
-                        codeSummonP1 = "p3";
-                        bSummonP1 = false;
+                    if (cardEntityP3 == null && bSummon){
+                        codeSummon = "p3";
+                        bSummon = false;
                     }
                     if (cardSkill.summon != null){
-                        newCardEntityP1.Init(cardSkill.summon, codeSummonP1);
+                        newCardEntity.Init(cardSkill.summon, codeSummon);
                     }
 
-                    bSummonP1 = true;
-                    if (cardEntityP1 == null && bSummonP1){
-                        cardEntityP1 = newCardEntityP1;
-                        bSummonP1 = false;
+                    bSummon = true;
+                    if (cardEntityP1 == null && bSummon){
+                        cardEntityP1 = newCardEntity;
+                        bSummon = false;
                     }
-                    if (cardEntityP2 == null && bSummonP1){
-                        cardEntityP2 = newCardEntityP1;
-                        bSummonP1 = false;
+                    if (cardEntityP2 == null && bSummon){
+                        cardEntityP2 = newCardEntity;
+                        bSummon = false;
                     }
-                    if (cardEntityP3 == null && bSummonP1){
-                        cardEntityP3 = newCardEntityP1;
-                        bSummonP1 = false;
+                    if (cardEntityP3 == null && bSummon){
+                        cardEntityP3 = newCardEntity;
+                        bSummon = false;
                     }
                     placeCards();
                 }
             }else{
                 if (cardEntityE1 == null || cardEntityE2 == null || cardEntityE3 == null){
-                    CardEntity newCardEntityP1 = new CardEntity();
-                    string codeSummonP1 = "";
-                    bool bSummonP1 = true;
-                    if (cardEntityE1 == null && bSummonP1){
-                        codeSummonP1 = "e1";
-                        bSummonP1 = false;
+                    CardEntity newCardEntity = new CardEntity();
+                    string codeSummon = "";
+                    bool bSummon = true;
+                    if (cardEntityE1 == null && bSummon){
+                        codeSummon = "e1";
+                        bSummon = false;
                     }
-                    if (cardEntityE2 == null && bSummonP1){
-                        codeSummonP1 = "e2";
-                        bSummonP1 = false;
+                    if (cardEntityE2 == null && bSummon){
+                        codeSummon = "e2";
+                        bSummon = false;
                     }
-                    if (cardEntityE3 == null && bSummonP1){
-                        codeSummonP1 = "e3";
-                        bSummonP1 = false;
+                    if (cardEntityE3 == null && bSummon){
+                        codeSummon = "e3";
+                        bSummon = false;
                     }
-                    newCardEntityP1.Init(cardSkill.summon, codeSummonP1);
+                    newCardEntity.Init(cardSkill.summon, codeSummon);
 
-                    bSummonP1 = true;
-                    if (cardEntityE1 == null && bSummonP1){
-                        cardEntityE1 = newCardEntityP1;
-                        bSummonP1 = false;
+                    bSummon = true;
+                    if (cardEntityE1 == null && bSummon){
+                        cardEntityE1 = newCardEntity;
+                        bSummon = false;
                     }
-                    if (cardEntityE2 == null && bSummonP1){
-                        cardEntityE2 = newCardEntityP1;
-                        bSummonP1 = false;
+                    if (cardEntityE2 == null && bSummon){
+                        cardEntityE2 = newCardEntity;
+                        bSummon = false;
                     }
-                    if (cardEntityE3 == null && bSummonP1){
-                        cardEntityE3 = newCardEntityP1;
-                        bSummonP1 = false;
+                    if (cardEntityE3 == null && bSummon){
+                        cardEntityE3 = newCardEntity;
+                        bSummon = false;
                     }
                     placeCards();
                 }
