@@ -1131,7 +1131,7 @@ public class CardEntity
                 {
                     int random = UnityEngine.Random.Range(0, 100);
                     Debug.Log("KO CANTIDAD " + cardSkill.obEffect.porcKo);
-                    if (random <= cardSkill.obEffect.porcKo)
+                    if (random < cardSkill.obEffect.porcKo)
                     {
                         life = 0;
                         active = false;

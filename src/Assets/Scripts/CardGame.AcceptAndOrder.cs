@@ -70,24 +70,24 @@ public partial class CardGame : MonoBehaviour
         if (selectAlly2) countTargets++;
         if (selectAlly3) countTargets++;
 
-        if (index == 1)
-        {
-            selectSkillAlly1 = true;
-            showAllyStatus(cardEntityP1, cubeCardPlayer1, 1);
-        }
-        else if (index == 2)
-        {
-            selectSkillAlly2 = true;
-            showAllyStatus(cardEntityP2, cubeCardPlayer2, 2);
-        }
-        else if (index == 3)
-        {
-            selectSkillAlly3 = true;
-            showAllyStatus(cardEntityP3, cubeCardPlayer3, 3);
-        }
-
         if (item.targets >= 1 && countTargets >= item.targets)
         {
+            if (index == 1)
+            {
+                selectSkillAlly1 = true;
+                showAllyStatus(cardEntityP1, cubeCardPlayer1, 1);
+            }
+            else if (index == 2)
+            {
+                selectSkillAlly2 = true;
+                showAllyStatus(cardEntityP2, cubeCardPlayer2, 2);
+            }
+            else if (index == 3)
+            {
+                selectSkillAlly3 = true;
+                showAllyStatus(cardEntityP3, cubeCardPlayer3, 3);
+            }
+
             Utils.saveDataFile(SaveGameConstants.SAVE_GAME_3_ITEMS, item.code, null, -1);
             listInventoryItems = Utils.loadDataFile_3_items();
             Destroy(pnlConfirmItem.gameObject);

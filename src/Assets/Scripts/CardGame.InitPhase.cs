@@ -93,6 +93,7 @@ public partial class CardGame : MonoBehaviour
                     GameObject card = existLabels.gameObject;
                     card.GetComponent<Transform>().Find("txtCharacter").gameObject.GetComponent<TextMesh>().text = cardEntityP1.getCard().name;
                     card.GetComponent<Transform>().Find("txtCharacterLv").gameObject.GetComponent<TextMesh>().text = "Lv " + cardEntityP1.getCard().rarity;
+                    card.GetComponent<Transform>().Find("imgAtt").gameObject.GetComponent<SpriteRenderer>().sprite = cardEntityP1.getCard().cardAttribute.spriteBase;
                 }
                 else
                 {
@@ -137,6 +138,7 @@ public partial class CardGame : MonoBehaviour
                     GameObject card = existLabels.gameObject;
                     card.GetComponent<Transform>().Find("txtCharacter").gameObject.GetComponent<TextMesh>().text = cardEntityP2.getCard().name;
                     card.GetComponent<Transform>().Find("txtCharacterLv").gameObject.GetComponent<TextMesh>().text = "Lv " + cardEntityP2.getCard().rarity;
+                    card.GetComponent<Transform>().Find("imgAtt").gameObject.GetComponent<SpriteRenderer>().sprite = cardEntityP2.getCard().cardAttribute.spriteBase;
                 }
                 else
                 {
@@ -181,6 +183,7 @@ public partial class CardGame : MonoBehaviour
                     GameObject card = existLabels.gameObject;
                     card.GetComponent<Transform>().Find("txtCharacter").gameObject.GetComponent<TextMesh>().text = cardEntityP3.getCard().name;
                     card.GetComponent<Transform>().Find("txtCharacterLv").gameObject.GetComponent<TextMesh>().text = "Lv " + cardEntityP3.getCard().rarity;
+                    card.GetComponent<Transform>().Find("imgAtt").gameObject.GetComponent<SpriteRenderer>().sprite = cardEntityP3.getCard().cardAttribute.spriteBase;
                 }
                 else
                 {
@@ -225,6 +228,7 @@ public partial class CardGame : MonoBehaviour
                     GameObject card = existLabels.gameObject;
                     card.GetComponent<Transform>().Find("txtCharacter").gameObject.GetComponent<TextMesh>().text = cardEntityE1.getCard().name;
                     card.GetComponent<Transform>().Find("txtCharacterLv").gameObject.GetComponent<TextMesh>().text = "Lv " + cardEntityE1.getCard().rarity;
+                    card.GetComponent<Transform>().Find("imgAtt").gameObject.GetComponent<SpriteRenderer>().sprite = cardEntityE1.getCard().cardAttribute.spriteBase;
                     card.GetComponent<Transform>().Find("barEnergy").gameObject.SetActive(false);
                 }
                 else
@@ -270,6 +274,7 @@ public partial class CardGame : MonoBehaviour
                     GameObject card = existLabels.gameObject;
                     card.GetComponent<Transform>().Find("txtCharacter").gameObject.GetComponent<TextMesh>().text = cardEntityE2.getCard().name;
                     card.GetComponent<Transform>().Find("txtCharacterLv").gameObject.GetComponent<TextMesh>().text = "Lv " + cardEntityE2.getCard().rarity;
+                    card.GetComponent<Transform>().Find("imgAtt").gameObject.GetComponent<SpriteRenderer>().sprite = cardEntityE2.getCard().cardAttribute.spriteBase;
                     card.GetComponent<Transform>().Find("barEnergy").gameObject.SetActive(false);
                 }
                 else
@@ -317,6 +322,7 @@ public partial class CardGame : MonoBehaviour
                     GameObject card = existLabels.gameObject;
                     card.GetComponent<Transform>().Find("txtCharacter").gameObject.GetComponent<TextMesh>().text = cardEntityE3.getCard().name;
                     card.GetComponent<Transform>().Find("txtCharacterLv").gameObject.GetComponent<TextMesh>().text = "Lv " + cardEntityE3.getCard().rarity;
+                    card.GetComponent<Transform>().Find("imgAtt").gameObject.GetComponent<SpriteRenderer>().sprite = cardEntityE3.getCard().cardAttribute.spriteBase;
                     card.GetComponent<Transform>().Find("barEnergy").gameObject.SetActive(false);
                 }
                 else

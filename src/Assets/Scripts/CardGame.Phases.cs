@@ -124,11 +124,11 @@ public partial class CardGame : MonoBehaviour
             if (status)
             {
                 messageStatus = "Listo";
-                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(0, 255, 55);
+                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(0f, 1f, 0.22f);
             }
             else
             {
-                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(255, 177, 0);
+                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(1f, 0.69f, 0f);
 
                 messageStatus = "Espera...";
             }
@@ -183,21 +183,21 @@ public partial class CardGame : MonoBehaviour
             if (isNegatePlay)
             {
                 messageStatus = "No Play";
-                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(255, 255, 55);
+                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(1f, 1f, 0.22f);
             } else if (selectSkillAllyIndex)
             {
                 messageStatus = "Listo";
-                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(0, 255, 55);
+                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(0f, 1f, 0.22f);
             }
             else if(isChargeAttackt)
             {
-                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(255, 177, 0);
+                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(1f, 0.69f, 0f);
 
                 messageStatus = "Cargando...";
             }
             else
             {
-                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(255, 177, 0);
+                pnlCardGameStatus.GetComponent<Transform>().Find("txtStatus").gameObject.GetComponent<TextMesh>().color = new Color(1f, 0.69f, 0f);
 
                 messageStatus = "Espera...";
             }
@@ -368,27 +368,29 @@ public partial class CardGame : MonoBehaviour
             }
             else
             {
+                List<Card> listCardsLeft = new List<Card>(listCardsEnemy);
                 for (int j = 0; j < setCards; j++)
                 {
-                    int randomCard = UnityEngine.Random.Range(0, listCardsEnemy.Count);
+                    int randomCard = UnityEngine.Random.Range(0, listCardsLeft.Count);
                     if (cardRemote1 == null)
                     {
-                        cardRemote1 = listCardsEnemy[randomCard];
+                        cardRemote1 = listCardsLeft[randomCard];
                         selectEnemyCard(1, cardRemote1);
                     }
                     else
                     if (cardRemote2 == null)
                     {
-                        cardRemote2 = listCardsEnemy[randomCard];
+                        cardRemote2 = listCardsLeft[randomCard];
                         selectEnemyCard(2, cardRemote2);
                     }
                     else
                     if (cardRemote3 == null)
                     {
-                        cardRemote3 = listCardsEnemy[randomCard];
+                        cardRemote3 = listCardsLeft[randomCard];
                         selectEnemyCard(3, cardRemote3);
                         break;
                     }
+                    listCardsLeft.RemoveAt(randomCard);
                 }
             }
         }

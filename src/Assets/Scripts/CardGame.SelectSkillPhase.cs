@@ -378,10 +378,13 @@ public partial class CardGame : MonoBehaviour
             {
                 cardSkills.Add(getBasicAttack(cardEntityE1));
             }
-            int execute = UnityEngine.Random.Range(0, cardSkills.Count);
-            usedCardSkillE1 = cardSkills[execute];
-            selectTargetEnemy("e1", usedCardSkillE1);
-            Debug.Log("E1 skill: " + execute.ToString());
+            if (cardSkills.Count > 0)
+            {
+                int execute = UnityEngine.Random.Range(0, cardSkills.Count);
+                usedCardSkillE1 = cardSkills[execute];
+                selectTargetEnemy("e1", usedCardSkillE1);
+                Debug.Log("E1 skill: " + execute.ToString());
+            }
         }
         if (cardEntityE2 != null && !cardEntityE2.boolChargeAttack && cardEntityE2.getCardSkills() != null && !cardEntityE2.boolNegatePlay)
         {
@@ -403,10 +406,13 @@ public partial class CardGame : MonoBehaviour
             {
                 cardSkills.Add(getBasicAttack(cardEntityE2));
             }
-            int execute = UnityEngine.Random.Range(0, cardSkills.Count);
-            usedCardSkillE2 = cardSkills[execute];
-            selectTargetEnemy("e2", usedCardSkillE2);
-            Debug.Log("E2 skill: " + execute.ToString());
+            if (cardSkills.Count > 0)
+            {
+                int execute = UnityEngine.Random.Range(0, cardSkills.Count);
+                usedCardSkillE2 = cardSkills[execute];
+                selectTargetEnemy("e2", usedCardSkillE2);
+                Debug.Log("E2 skill: " + execute.ToString());
+            }
         }
         if (cardEntityE3 != null && !cardEntityE3.boolChargeAttack && cardEntityE3.getCardSkills() != null && !cardEntityE3.boolNegatePlay)
         {
@@ -428,10 +434,13 @@ public partial class CardGame : MonoBehaviour
             {
                 cardSkills.Add(getBasicAttack(cardEntityE3));
             }
-            int execute = UnityEngine.Random.Range(0, cardSkills.Count);
-            usedCardSkillE3 = cardSkills[execute];
-            selectTargetEnemy("e3", usedCardSkillE3);
-            Debug.Log("E3 skill: " + execute.ToString());
+            if (cardSkills.Count > 0)
+            {
+                int execute = UnityEngine.Random.Range(0, cardSkills.Count);
+                usedCardSkillE3 = cardSkills[execute];
+                selectTargetEnemy("e3", usedCardSkillE3);
+                Debug.Log("E3 skill: " + execute.ToString());
+            }
         }
     }
 
