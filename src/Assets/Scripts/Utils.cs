@@ -371,7 +371,7 @@ public static class Utils
         SaveGameEntity.SaveGameData saveGameData = new SaveGameEntity.SaveGameData();
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav") )
         { 
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -500,11 +500,14 @@ public static class Utils
                 else
                 {
                     List<SaveGameEntity.ItemData> itemsChar = new List<SaveGameEntity.ItemData>();
-                    itemsChar.Add(new SaveGameEntity.ItemData
+                    if (quantity > 0)
                     {
-                        code = value,
-                        quantity = quantity
-                    });
+                        itemsChar.Add(new SaveGameEntity.ItemData
+                        {
+                            code = value,
+                            quantity = quantity
+                        });
+                    }
                     SAVE_GAME_3_ITEMS = itemsChar;
                 } break;
             case SaveGameConstants.SAVE_GAME_4_RECORD:
@@ -645,7 +648,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -688,7 +691,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -716,7 +719,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -743,7 +746,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -770,7 +773,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -797,7 +800,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -823,7 +826,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -860,7 +863,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -887,7 +890,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -926,7 +929,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -958,7 +961,7 @@ public static class Utils
 
         if (File.Exists(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav"))
         {
-            StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
+            using StreamReader file = new StreamReader(Application.persistentDataPath + "\\" + directorySaveData + "\\lordKnightSave.sav");
             string stringRead = file.ReadToEnd();
 
             if (stringRead != null)
@@ -1018,7 +1021,7 @@ public static class Utils
         string desencriptado = DecryptAES(encriptado2);
         Debug.Log("desencriptado: " + desencriptado);
 
-        StreamReader file = new StreamReader(@"data\" + folder + "\\" + "lordKnightSave.sav");
+        using StreamReader file = new StreamReader(@"data\" + folder + "\\" + "lordKnightSave.sav");
         string content2 = file.ReadToEnd();
         Debug.Log("desencriptado file : " + content2);
     }
@@ -1060,7 +1063,7 @@ public static class Utils
         bool valid = true;
         try
         {
-            JsonUtility.ToJson(json);
+            JsonUtility.FromJson<SaveGameEntity.SaveGameData>(json);
         }
         catch (Exception e)
         {
