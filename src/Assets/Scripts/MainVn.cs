@@ -449,7 +449,7 @@ public class MainVn : MonoBehaviour
                 else if (dialog.dialogType == 3)
                 {
                     showGetItem(dialog.text);
-                    if (dialog.dialogAction != null)
+                    if (dialog.dialogAction != null && dialog.dialogAction.myDelegateFunction != null)
                     {
                         dialog.dialogAction.myDelegateFunction();
                     }
@@ -609,7 +609,7 @@ public class MainVn : MonoBehaviour
                 else if (dialog.dialogType == 3)
                 {
                     showGetItem(dialog.text);
-                    if (dialog.dialogAction != null)
+                    if (dialog.dialogAction != null && dialog.dialogAction.myDelegateFunction != null)
                     {
                         dialog.dialogAction.myDelegateFunction();
                     }
@@ -1166,6 +1166,7 @@ public class MainVn : MonoBehaviour
             GameObject btnAttackLocal = btnAttack.gameObject;
             btnAttackLocal.SetActive(inFreeArea);
             Button btnAtackHandle = btnAttackLocal.GetComponent<Button>();
+            btnAtackHandle.onClick.RemoveAllListeners();
             btnAtackHandle.onClick.AddListener(() =>
             {
                 enterCardBattle(character);
@@ -1199,6 +1200,7 @@ public class MainVn : MonoBehaviour
             btnAttackLocal.SetActive(inFreeArea);
 
             Button btnAtackHandle = btnAttackLocal.GetComponent<Button>();
+            btnAtackHandle.onClick.RemoveAllListeners();
             btnAtackHandle.onClick.AddListener(() =>
             {
                 enterCardBattle(character);
@@ -1231,6 +1233,7 @@ public class MainVn : MonoBehaviour
 
 
             Button btnAtackHandle = btnAttackLocal.GetComponent<Button>();
+            btnAtackHandle.onClick.RemoveAllListeners();
             btnAtackHandle.onClick.AddListener(() =>
             {
                 enterCardBattle(character);
